@@ -1,0 +1,42 @@
+using UnityEngine;
+using game;
+using DG.Tweening;
+using FairyGUI;
+
+public class FUIWindow_WaitUIVO : FUIWindowBase
+{
+	protected UI_WaitUI _fui;
+
+	public FUIWindow_WaitUIVO()
+	{
+	}
+
+	public override void ReStart()
+	{
+		base.ReStart();
+		// Playing only when idle keeps a reopen from restarting the spinner; -1 loops it.
+		if (!_fui.m_comWaitIcon.t_ani_start.playing)
+		{
+			_fui.m_comWaitIcon.t_ani_start.Play(-1, 0, null);
+		}
+
+
+	}
+
+	new
+	public static FUIWindowBase CreateWindow()
+	{
+		UIPackage.AddPackage("UI/game");
+		UI_WaitUI win =  UI_WaitUI.CreateInstance();
+		GRoot.inst.AddChild(win);
+		FUIWindow_WaitUIVO u=win.displayObject.gameObject.AddComponent<FUIWindow_WaitUIVO>();
+		u.SetWindow(win);
+		return u;
+	}
+
+	public override void SetWindow(FairyGUI.GComponent window)
+	{
+		base.SetWindow(window);
+		_fui = (UI_WaitUI)window;
+	}
+}

@@ -1,0 +1,4 @@
+public class SFile {
+	public string _fileName;
+	public string _version;
+}

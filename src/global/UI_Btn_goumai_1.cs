@@ -1,0 +1,60 @@
+using FairyGUI;
+using FairyGUI.Utils;
+
+namespace @global
+{
+	public class UI_Btn_goumai_1 : GButton
+	{
+		public const string URL = "ui://2ubyok8or77k5q";
+
+		public Controller c_button;
+		public GTextField m_Text_zhi;
+		public GLoader m_icon;
+		public static UI_Btn_goumai_1 CreateInstance()
+		{
+			return (UI_Btn_goumai_1)UIPackage.CreateObject("global","Btn_goumai_1");
+		}
+
+		public override void ConstructFromXML(XML xml)
+		{
+			base.ConstructFromXML(xml);
+
+			c_button = this.GetControllerAt(0);
+			m_Text_zhi = (GTextField)this.GetChildAt(1);
+			m_icon = (GLoader)this.GetChildAt(2);
+		}
+
+		override public void Dispose()
+		{
+			NotificationCenter.DefaultCenter().RemoveObserver(this);
+			base.Dispose();
+		}
+
+
+		public void SetConsume(int consumeId)
+		{
+			ConsumeInfoPO consumeinfo = SingletonManagerBase<PropertyManager>.GetInstance().GetPrototypeValue<ConsumeInfoPO>(consumeId);
+			int cureencyId = consumeinfo.value1;
+			CurrencyInfoPO cureency = SingletonManagerBase<PropertyManager>.GetInstance().GetPrototypeValue<CurrencyInfoPO>(cureencyId);
+			m_icon.icon =FairyGUI.UIPackage.GetItemURL(cureency.btnIconName[0],cureency.btnIconName[1]);
+			int consumeValue = consumeinfo.value2 ;
+			string str = string.Empty;
+			long currency = SingletonManagerBase<UserDataManager>.GetInstance().GetCurrency((Currency)cureencyId);
+			if (currency < consumeValue)
+			{
+				str += "[color=#FF0000]"+currency +"[/color]";
+			}
+			else 
+			{
+				str += currency ;
+			}
+			
+			str +="/"+consumeValue ;
+			m_Text_zhi.text =str;
+
+		}
+	}
+
+
+
+}

@@ -1,0 +1,38 @@
+namespace @global
+{
+    using FairyGUI;
+
+    public class UI_anniu_guankanshipin_a : GComponent
+    {
+		public const string URL = "ui://2ubyok8omwxa93";
+
+		public GLoader m_icon;
+		public GTextField m_title;
+
+		public UI_anniu_guankanshipin_a()
+		{
+		}
+
+		public static UI_anniu_guankanshipin_a CreateInstance()
+		{
+			return (UI_anniu_guankanshipin_a)UIPackage.CreateObject("global", "anniu_guankanshipin_a");
+		}
+
+		public override void ConstructFromXML(FairyGUI.Utils.XML xml)
+		{
+			base.ConstructFromXML(xml);
+
+			// Fields bind by child index; the icon must stay at index 0 and the title at index 1.
+			m_icon = (GLoader)GetChildAt(0);
+			m_title = (GTextField)GetChildAt(1);
+		}
+
+		public override void Dispose()
+		{
+			// Observers are removed before base.Dispose so no callback reaches a destroyed
+			// component.
+			NotificationCenter.DefaultCenter().RemoveObserver(this);
+			base.Dispose();
+		}
+	}
+}
