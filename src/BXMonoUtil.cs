@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System;
 
-public class BXMonoUtil
+public static class BXMonoUtil
 {
 	//
 	// GameObject扩展方法
@@ -13,7 +13,7 @@ public class BXMonoUtil
 		return GetOrAddComponent<T> (target.gameObject);
 	}
 		
-	public static T GetOrAddComponent<T>(GameObject target) where T : Component
+	public static T GetOrAddComponent<T>(this GameObject target) where T : Component
 	{
 		T t = target.GetComponent<T>();
 		if (t == null)

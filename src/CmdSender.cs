@@ -12,4 +12,12 @@ public partial class CmdSender
         var gameSocket = GameSocketClient.GetInstance();
         gameSocket.Send(message, doWaiting);
     }
+
+    /// <summary>
+    /// Heartbeat, message 101.
+    /// </summary>
+    public static void SendHeartMessagePB101()
+    {
+        SendPBMessage(new GameProto.HeartMessage());
+    }
 }

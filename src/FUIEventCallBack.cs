@@ -1,5 +1,7 @@
 using FairyGUI;
 
+public delegate void CustomEventDelegate(FUIEventCallBack callBack);
+
 /// <summary>
 /// One registered button: its window, the index among buttons sharing a name, and optional data for
 /// the custom handler.

@@ -355,7 +355,7 @@ public class GameManager : SingletonManagerBase<GameManager>
                 TextAsset textAsset = SingletonManagerBase<ResourceManagerCenter>.GetInstance().LoadAssetToMemory<TextAsset>(path + fileName, bundleName, ResourceScope.All);
                 // A missing asset makes textAsset null, and reading bytes then throws and stops
                 // the coroutine.
-                TerrainLevelData propertyData = BXExcelUtil.DeserializeClass<TerrainLevelData>(textAsset.bytes);
+                TerrainLevelData propertyData = SerializerUtil.DeserializeClass<TerrainLevelData>(textAsset.bytes);
                 homeTerrainDatas.Add(id, propertyData);
                 yield return 0;
             }

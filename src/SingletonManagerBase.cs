@@ -17,6 +17,10 @@ public class SingletonManagerBase<T> : MonoBehaviour where T : SingletonManagerB
 		instance = null;
 	}
 	
+	public static T Instance{
+		get{ return GetInstance(); }
+	}
+
 	public static T GetInstance(){
 		if(null == instance){
 			instance = FindObjectOfType(typeof(T)) as T;

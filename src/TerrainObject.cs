@@ -1,4 +1,5 @@
 using UnityEngine;
+using Pellatia;
 using System.Collections.Generic;
 using DarkTonic.MasterAudio;
 using DG.Tweening;

@@ -10,12 +10,12 @@ namespace game
 	{
 		public const string URL = "ui://8y1sjbkprylx3j";
 
-		public global::UI_dingbu m_ding;
+		public global::global.UI_dingbu m_ding;
 		public FairyGUI.GGraph m_teach_keep;
 		public FairyGUI.GImage m_tanchuang_lv;
 		public FairyGUI.GImage m_tangchuang_lan;
-		public global::UI_Btn_HS_DAN_2 m_Btn_normal_free;
-		public global::UI_Btn_HS_DAN_2 m_Btn_liidakai;
+		public global::global.UI_Btn_HS_DAN_2 m_Btn_normal_free;
+		public global::global.UI_Btn_HS_DAN_2 m_Btn_liidakai;
 		public UI_Btn_xiaohao m_Btn_normal_buy;
 		public UI_Baoxianxiang_icon m_Com_dabaoxiang;
 		public UI_Btn_buyJinGui m_Btn_BuyJingui;
@@ -27,12 +27,12 @@ namespace game
 		public FairyGUI.GGroup m_shijian_normal;
 		public FairyGUI.GList m_List_xiaobaoxiang;
 		public FairyGUI.GGroup m_normalBox;
-		public global::UI_Btn_HS_DAN_2 m_Btn_liidakai1;
+		public global::global.UI_Btn_HS_DAN_2 m_Btn_liidakai1;
 		public UI_Baoxianxiang_icon m_Com_mianfei;
 		public FairyGUI.GTextField m_Text_freeTime;
 		public FairyGUI.GGroup m_shijian_free;
-		public global::UI_BJ_guang m_guang2;
-		public global::UI_Btn_HS_TB_WZ_xiao m_Btn_xiaohaodakai;
+		public global::global.UI_BJ_guang m_guang2;
+		public global::global.UI_Btn_HS_TB_WZ_xiao m_Btn_xiaohaodakai;
 		public UI_Baoxianxiang_icon m_Com_mianfei1;
 		
 		public FairyGUI.Transition t_Teach_Instant_Open;
@@ -55,14 +55,14 @@ namespace game
 
 			// Every binding below relies on the editor's child order; indices 0, 5, 15, 20, 21,
 			// 23, 25 and 28 to 30 are unbound, so inserting a child shifts all later casts.
-			m_ding = (global::UI_dingbu)GetChildAt(1);
+			m_ding = (global::global.UI_dingbu)GetChildAt(1);
 			m_teach_keep = (FairyGUI.GGraph)GetChildAt(2);
 			m_tanchuang_lv = (FairyGUI.GImage)GetChildAt(3);
 			m_tangchuang_lan = (FairyGUI.GImage)GetChildAt(4);
 			// Two buttons of the same type sit at indices 6 and 7, and a third at 22, so a swap in
 			// the layout would not fail the cast but would wire the wrong button.
-			m_Btn_normal_free = (global::UI_Btn_HS_DAN_2)GetChildAt(6);
-			m_Btn_liidakai = (global::UI_Btn_HS_DAN_2)GetChildAt(7);
+			m_Btn_normal_free = (global::global.UI_Btn_HS_DAN_2)GetChildAt(6);
+			m_Btn_liidakai = (global::global.UI_Btn_HS_DAN_2)GetChildAt(7);
 			m_Btn_normal_buy = (UI_Btn_xiaohao)GetChildAt(8);
 			m_Com_dabaoxiang = (UI_Baoxianxiang_icon)GetChildAt(9);
 			m_Btn_BuyJingui = (UI_Btn_buyJinGui)GetChildAt(10);
@@ -75,12 +75,12 @@ namespace game
 			m_shijian_normal = (FairyGUI.GGroup)GetChildAt(17);
 			m_List_xiaobaoxiang = (FairyGUI.GList)GetChildAt(18);
 			m_normalBox = (FairyGUI.GGroup)GetChildAt(19);
-			m_Btn_liidakai1 = (global::UI_Btn_HS_DAN_2)GetChildAt(22);
+			m_Btn_liidakai1 = (global::global.UI_Btn_HS_DAN_2)GetChildAt(22);
 			m_Com_mianfei = (UI_Baoxianxiang_icon)GetChildAt(24);
 			m_Text_freeTime = (FairyGUI.GTextField)GetChildAt(26);
 			m_shijian_free = (FairyGUI.GGroup)GetChildAt(27);
-			m_guang2 = (global::UI_BJ_guang)GetChildAt(31);
-			m_Btn_xiaohaodakai = (global::UI_Btn_HS_TB_WZ_xiao)GetChildAt(32);
+			m_guang2 = (global::global.UI_BJ_guang)GetChildAt(31);
+			m_Btn_xiaohaodakai = (global::global.UI_Btn_HS_TB_WZ_xiao)GetChildAt(32);
 			m_Com_mianfei1 = (UI_Baoxianxiang_icon)GetChildAt(33);
 			// Transitions are bound by their order in the component, not by name, so reordering
 			// them swaps the animations without any error.

@@ -10,7 +10,7 @@ namespace game
 	{
 		public const string URL = "ui://8y1sjbkppu0pa0";
 
-		public global::UI_juhua m_comWaitIcon;	
+		public global::global.UI_juhua m_comWaitIcon;	
 			
 		public UI_WaitUI()
 		{
@@ -28,7 +28,7 @@ namespace game
 
 			// Only child 1 is bound; the cast throws if the waiting icon is moved from that
 			// position.
-			m_comWaitIcon = (global::UI_juhua)GetChildAt(1);
+			m_comWaitIcon = (global::global.UI_juhua)GetChildAt(1);
 		}
 	
 	

@@ -10,10 +10,10 @@ namespace game
 	{
 		public const string URL = "ui://8y1sjbkptwvi6x";
 
-		public global::UI_Btn_goumai_1 m_Btn_buy;
-		public global::UI_Btn_goumai_2 m_Btn_sl;
+		public global::global.UI_Btn_goumai_1 m_Btn_buy;
+		public global::global.UI_Btn_goumai_2 m_Btn_sl;
 		public FairyGUI.GList m_List_item;
-		public global::UI_Btn_guanbi m_Btn_close;
+		public global::global.UI_Btn_guanbi m_Btn_close;
 		
 		public UI_chengzhangli()
 		{
@@ -31,10 +31,10 @@ namespace game
 
 			// Indices 0 to 4 are unbound decoration; the bound children start at 5 and must stay
 			// in this order.
-			m_Btn_buy = (global::UI_Btn_goumai_1)GetChildAt(5);
-			m_Btn_sl = (global::UI_Btn_goumai_2)GetChildAt(6);
+			m_Btn_buy = (global::global.UI_Btn_goumai_1)GetChildAt(5);
+			m_Btn_sl = (global::global.UI_Btn_goumai_2)GetChildAt(6);
 			m_List_item = (FairyGUI.GList)GetChildAt(7);
-			m_Btn_close = (global::UI_Btn_guanbi)GetChildAt(8);
+			m_Btn_close = (global::global.UI_Btn_guanbi)GetChildAt(8);
 		}
 	
 	    public override void Dispose()

@@ -10,7 +10,7 @@ namespace game
 	{
 		public const string URL = "ui://8y1sjbkpscvo9y";
 
-		public global::UI_Btn_guanbi m_Btn_guanbi;
+		public global::global.UI_Btn_guanbi m_Btn_guanbi;
 		public FairyGUI.GTextField m_desc;
 		public FairyGUI.GTextField m_Text_title;
 		public FairyGUI.GList m_List_daoju;
@@ -31,7 +31,7 @@ namespace game
 
 			// Bindings start at index 2; the two text fields at 3 and 4 share a type, so swapping
 			// them would not fail the cast.
-			m_Btn_guanbi = (global::UI_Btn_guanbi)GetChildAt(2);
+			m_Btn_guanbi = (global::global.UI_Btn_guanbi)GetChildAt(2);
 			m_desc = (FairyGUI.GTextField)GetChildAt(3);
 			m_Text_title = (FairyGUI.GTextField)GetChildAt(4);
 			m_List_daoju = (FairyGUI.GList)GetChildAt(5);

@@ -10,12 +10,12 @@ namespace game
 	{
 		public const string URL = "ui://8y1sjbkpera36r";
 
-		public global::UI_Btn_goumai_1 m_Btn_goumai_1;
-		public global::UI_Btn_guanbi m_Btn_guanbi;
-		public global::UI_Btn_wangzuo m_Btn_zuo;
-		public global::UI_Btn_wangyou m_Btn_you;
+		public global::global.UI_Btn_goumai_1 m_Btn_goumai_1;
+		public global::global.UI_Btn_guanbi m_Btn_guanbi;
+		public global::global.UI_Btn_wangzuo m_Btn_zuo;
+		public global::global.UI_Btn_wangyou m_Btn_you;
 		public FairyGUI.GTextField m_Text_title;
-		public global::UI_Btn_goumai_2 m_Btn_goumai_2;
+		public global::global.UI_Btn_goumai_2 m_Btn_goumai_2;
 		public FairyGUI.GGraph m_Graph_mod;
 		public FairyGUI.GList m_List_daoju;
 		
@@ -35,12 +35,12 @@ namespace game
 
 			// Index 7 is unbound between the right arrow at 6 and the title at 8; inserting a
 			// child before 11 shifts every later binding.
-			m_Btn_goumai_1 = (global::UI_Btn_goumai_1)GetChildAt(3);
-			m_Btn_guanbi = (global::UI_Btn_guanbi)GetChildAt(4);
-			m_Btn_zuo = (global::UI_Btn_wangzuo)GetChildAt(5);
-			m_Btn_you = (global::UI_Btn_wangyou)GetChildAt(6);
+			m_Btn_goumai_1 = (global::global.UI_Btn_goumai_1)GetChildAt(3);
+			m_Btn_guanbi = (global::global.UI_Btn_guanbi)GetChildAt(4);
+			m_Btn_zuo = (global::global.UI_Btn_wangzuo)GetChildAt(5);
+			m_Btn_you = (global::global.UI_Btn_wangyou)GetChildAt(6);
 			m_Text_title = (FairyGUI.GTextField)GetChildAt(8);
-			m_Btn_goumai_2 = (global::UI_Btn_goumai_2)GetChildAt(9);
+			m_Btn_goumai_2 = (global::global.UI_Btn_goumai_2)GetChildAt(9);
 			m_Graph_mod = (FairyGUI.GGraph)GetChildAt(10);
 			m_List_daoju = (FairyGUI.GList)GetChildAt(11);
 		}

@@ -12,9 +12,9 @@ namespace game
 
 		public FairyGUI.GTextField m_Text;
 		public FairyGUI.GLoader m_icon;
-		public global::UI_Btn_HS_DAN_2 m_Btn_shangpin;
-		public global::UI_Btn_HS_DAN_1 m_Btn_mianfei;
-		public global::UI_Btn_guankanshipin_a m_COm_mianfei;
+		public global::global.UI_Btn_HS_DAN_2 m_Btn_shangpin;
+		public global::global.UI_Btn_HS_DAN_1 m_Btn_mianfei;
+		public global::global.UI_Btn_guankanshipin_a m_COm_mianfei;
 		
 		public UI_goumaitanchuang()
 		{
@@ -33,9 +33,9 @@ namespace game
 			// Children 1 to 5 are bound in order; index 0 is left unbound.
 			m_Text = (FairyGUI.GTextField)GetChildAt(1);
 			m_icon = (FairyGUI.GLoader)GetChildAt(2);
-			m_Btn_shangpin = (global::UI_Btn_HS_DAN_2)GetChildAt(3);
-			m_Btn_mianfei = (global::UI_Btn_HS_DAN_1)GetChildAt(4);
-			m_COm_mianfei = (global::UI_Btn_guankanshipin_a)GetChildAt(5);
+			m_Btn_shangpin = (global::global.UI_Btn_HS_DAN_2)GetChildAt(3);
+			m_Btn_mianfei = (global::global.UI_Btn_HS_DAN_1)GetChildAt(4);
+			m_COm_mianfei = (global::global.UI_Btn_guankanshipin_a)GetChildAt(5);
 		}
 	
 	    public override void Dispose()

@@ -20,7 +20,7 @@ namespace game
         public const string URL = "ui://8y1sjbkprylx3e";
         public GList m_List;
         public Transition t_IN;
-        public System.Collections.Generic.List<global::UI_list_build> icons = new System.Collections.Generic.List<global::UI_list_build>();
+        public System.Collections.Generic.List<global::global.UI_list_build> icons = new System.Collections.Generic.List<global::global.UI_list_build>();
         private void OnDispose()
         {
             this.ReleaseChildEffect();
@@ -34,7 +34,7 @@ namespace game
         {
             for (int i = 0; i < this.icons.Count; i++)
             {
-                global::UI_list_build bu = this.icons[i];
+                global::global.UI_list_build bu = this.icons[i];
                 this.icons[i].m_Btn_buidl.HideSelect();
             }
         }
@@ -51,7 +51,7 @@ namespace game
             for (int i = 0; i < infs.Count; i++)
             {
                 HomeUpgradeInfoPO inf = infs[i];
-                global::UI_list_build icon = global::UI_list_build.CreateInstance();
+                global::global.UI_list_build icon = global::global.UI_list_build.CreateInstance();
                 this.m_List.AddChild(icon);
                 this.icons.Add(icon);
                 icon.m_BJ_duihao.visible = false;
@@ -62,11 +62,11 @@ namespace game
             this.ResetLevel(level);
         }
 
-        public global::UI_list_build GetTeachBuild(int index = 1)
+        public global::global.UI_list_build GetTeachBuild(int index = 1)
         {
             // Returns null if the child at index is not a UI_list_build. GetChildAt is given an
             // index that must be in range.
-            global::UI_list_build res = this.m_List.GetChildAt(index) as global::UI_list_build;
+            global::global.UI_list_build res = this.m_List.GetChildAt(index) as global::global.UI_list_build;
             return res;
         }
 
@@ -86,7 +86,7 @@ namespace game
             for (int i = 0; i < this.icons.Count; i++)
             {
                 HomeUpgradeInfoPO inf = this.infs[i];
-                global::UI_list_build icon = this.icons[i];
+                global::global.UI_list_build icon = this.icons[i];
 
                 // Cost holds value1 as the currency id and value2 as the amount shown on the icon.
                 ConsumeInfoPO cost = SetConsume(inf.buyConsumeId);
@@ -130,7 +130,7 @@ namespace game
             return infs[level];
         }
 
-        public global::UI_Btn_build GetCurrBtn(int index)
+        public global::global.UI_Btn_build GetCurrBtn(int index)
         {
             if (this.icons != null)
             {
@@ -144,7 +144,7 @@ namespace game
             return null;
         }
 
-        public global::UI_Btn_HS_DAN_xiao GetCurrFreeBtn(int index)
+        public global::global.UI_Btn_HS_DAN_xiao GetCurrFreeBtn(int index)
         {
             if (this.icons != null)
             {

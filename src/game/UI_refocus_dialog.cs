@@ -11,7 +11,7 @@ namespace game
 		public const string URL = "ui://8y1sjbkpoqdia5";
 
 		public FairyGUI.GImage m_tanchuang;
-		public global::UI_Btn_HS_DAN_4 m_Btn_C;
+		public global::global.UI_Btn_HS_DAN_4 m_Btn_C;
 		
 		public UI_refocus_dialog()
 		{
@@ -29,7 +29,7 @@ namespace game
 
 			// Index 1 is unbound, so the button sits at 2.
 			m_tanchuang = (FairyGUI.GImage)GetChildAt(0);
-			m_Btn_C = (global::UI_Btn_HS_DAN_4)GetChildAt(2);
+			m_Btn_C = (global::global.UI_Btn_HS_DAN_4)GetChildAt(2);
 		}
 	
 	    public override void Dispose()

@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Grants award rows. A currency award adds value2 of the Currency value1; any other award unlocks
+/// the hero whose id is value1. Currency is not saved here: callers save once after granting.
+/// </summary>
+public class AwardManager : SingletonManagerBase<AwardManager>
+{
+	public void Award(List<int> awardIds)
+	{
+		for (int i = 0; i < awardIds.Count; i++)
+		{
+			Award(awardIds[i]);
+		}
+	}
+
+	public void Award(int awardId)
+	{
+		AwardInfoPO po = PropertyManager.GetInstance().GetPrototypeValue<AwardInfoPO>(awardId);
+		if (po == null)
+		{
+			Debug.LogError("未找到奖励ID:" + awardId);
+			return;
+		}
+		Award(po);
+	}
+
+	public void Award(AwardInfoPO po)
+	{
+		UserDataManager user = UserDataManager.GetInstance();
+		if (po.type == AwardType.Currency)
+		{
+			user.AddCurrency((Currency)po.value1, po.value2, false);
+			NotificationCenter.DefaultCenter().PostNotification(NotifName.UI_REFRESH_CURRENCY);
+		}
+		else
+		{
+			user.GetPlayer(po.value1).isLock = false;
+			user.SavePlayerUpgrade();
+		}
+	}
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Saved tutorial step, a TeachId value.
+/// </summary>
+public class STeach
+{
+	public int teachType;
+}

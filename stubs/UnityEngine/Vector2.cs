@@ -1,0 +1,60 @@
+// Stand-in for UnityEngine.Vector2: a 2D vector with Unity's operators and helpers.
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+	public struct Vector2 : IEquatable<Vector2>
+	{
+		public float x, y;
+
+		public Vector2(float x, float y) { this.x = x; this.y = y; }
+
+		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
+		public static Vector2 one { get { return new Vector2(1f, 1f); } }
+		public static Vector2 up { get { return new Vector2(0f, 1f); } }
+		public static Vector2 down { get { return new Vector2(0f, -1f); } }
+		public static Vector2 left { get { return new Vector2(-1f, 0f); } }
+		public static Vector2 right { get { return new Vector2(1f, 0f); } }
+
+		public float this[int i]
+		{
+			get { return i == 0 ? x : i == 1 ? y : throw new IndexOutOfRangeException("Invalid Vector2 index!"); }
+			set { if (i == 0) x = value; else if (i == 1) y = value; else throw new IndexOutOfRangeException("Invalid Vector2 index!"); }
+		}
+
+		public float sqrMagnitude { get { return x * x + y * y; } }
+		public float magnitude { get { return (float)Math.Sqrt(sqrMagnitude); } }
+		public Vector2 normalized { get { float m = magnitude; return m > 1E-05f ? this / m : zero; } }
+		public void Normalize() { this = normalized; }
+		public void Set(float newX, float newY) { x = newX; y = newY; }
+
+		public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
+		public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
+		public static Vector2 Scale(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
+		public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+		public static Vector2 MoveTowards(Vector2 current, Vector2 target, float maxDistanceDelta)
+		{
+			Vector2 d = target - current;
+			float m = d.magnitude;
+			return m <= maxDistanceDelta || m == 0f ? target : current + d / m * maxDistanceDelta;
+		}
+
+		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
+		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
+		public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
+		public static Vector2 operator *(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
+		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
+		public static Vector2 operator *(float d, Vector2 a) { return a * d; }
+		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
+		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
+		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
+		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
+		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
+
+		public bool Equals(Vector2 o) { return x == o.x && y == o.y; }
+		public override bool Equals(object o) { return o is Vector2 && Equals((Vector2)o); }
+		public override int GetHashCode() { return x.GetHashCode() ^ y.GetHashCode() << 2; }
+		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
+	}
+}

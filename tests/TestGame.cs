@@ -1,0 +1,23 @@
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[CollectionDefinition("Engine", DisableParallelization = true)]
+public class EngineCollection { }
+
+/// <summary>Starts each test on a new engine state with its own save folder.</summary>
+public static class TestGame
+{
+	public static void Reset()
+	{
+		EngineLoop.Reset();
+		Time.timeScale = 1f;
+		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
+		BXSaveUtil.PACKAGE_RESOURCE_SOURCE_PATH = Application.persistentDataPath + "/rms/";
+	}
+
+	public static void Frames(int count, float step)
+	{
+		for (int i = 0; i < count; i++) EngineLoop.Step(step);
+	}
+}
