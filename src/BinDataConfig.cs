@@ -100,6 +100,8 @@ public class ADInfoPO
 	public int adType;
 	[ProtoMember(3)]
 	public int cdTimes;
+	[ProtoMember(4)]
+	public int addGlobalCdTime;
 }
 [ProtoContract]
 public class PlayerGiftInfoPO

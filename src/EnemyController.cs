@@ -320,8 +320,8 @@ public class EnemyController : DynamicScriptBase
         if (aiRoot == null || isLoadPath == false || aiPathIndex == -1)
         {
             //行程已完成
-            Vector3 newPos = new Vector3(0, 0, 1f * speedMoveFront * TerrainManagerV3.GameSpeedTimeNow);
-            _thisTransform.Translate(newPos, Space.World);
+            Vector3 frontPos = new Vector3(0, 0, 1f * speedMoveFront * TerrainManagerV3.GameSpeedTimeNow);
+            _thisTransform.Translate(frontPos, Space.World);
             isLoadPath = false;
             return;
         }

@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 using game;
+using global;
 using System;
 using DG.Tweening;
 using FairyGUI;

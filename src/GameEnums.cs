@@ -130,6 +130,7 @@ public enum EffectId
 	UI_gaofen = 16,
 	UI_lookmap = 17,
 	UI_surprise = 18,
+	splash = 19,
 	light_bus1 = 43,
 	light_truck1 = 44,
 }

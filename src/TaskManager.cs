@@ -205,7 +205,7 @@ public class TaskManager : SingletonManagerBase<TaskManager>
     /// <summary>
     /// 强制终止
     /// </summary>
-    public void ObstructLockAction(int value1)
+    public void ObstructLockAction(SwipeDirection value1)
     {
         // Progress is frozen once finished or while the tutorial is running.
         if (_curTask.stask.taskState == 2 || !IsCheckTask())
@@ -214,7 +214,7 @@ public class TaskManager : SingletonManagerBase<TaskManager>
         for (int i = 0; i < _curTask.conditions.Count; i++)
         {
             ConditionInfoPO cpo = _curTask.conditions[i];
-            if (cpo.type == (int)TaskType.lockAction && cpo.value1 == value1)
+            if (cpo.type == (int)TaskType.lockAction && cpo.value1 == (int)value1)
             {
                 _curTask.stask.taskPlan[i] = 0f;
             }

@@ -91,7 +91,7 @@ namespace @global
 		}
 
 
-		public void UpdateCurrency(long targetCount, float time)
+		public void UpdateCurrency(long targetCount, float time = 0f)
 		{
 			this.m_Text_shuliang.text = BXStringUtil.ForamtMoneyInt(targetCount);
 		}
