@@ -99,7 +99,8 @@ public class ADInfoPO
 	[ProtoMember(2)]
 	public int adType;
 	[ProtoMember(3)]
-	public int cdTimes;
+	public List<int> _cdTimes = new List<int> ();
+	public List<int> cdTimes{ get { return _cdTimes; } }
 	[ProtoMember(4)]
 	public int addGlobalCdTime;
 }

@@ -253,11 +253,15 @@ public enum SettingType
 	quality = 3,
 }
 
-/// <summary>AwardInfoPO.type; src names the currency award in both spellings.</summary>
+/// <summary>
+/// AwardInfoPO.type; src names the currency award in both spellings. AwardManager unlocks the
+/// hero value1 for an award of any other type, which the hero gifts use.
+/// </summary>
 public enum AwardType
 {
 	currency = 1,
 	Currency = currency,
+	player = 2,
 }
 
 /// <summary>GameInfoStringPO ids.</summary>
@@ -328,6 +332,16 @@ public enum BITypeV2
 {
 	Static = 0,
 	Dynamic = 1,
+}
+
+/// <summary>
+/// The codes PayManager passes to a purchase's callback; int constants, as the callbacks switch on the int.
+/// </summary>
+public static class PayResult
+{
+	public const int Failure = 0;
+	public const int Success = 1;
+	public const int Cancel = 2;
 }
 
 public enum JALSAVIOState

@@ -23,11 +23,6 @@ public class PropertyManager : SingletonManagerBase<PropertyManager>
 
 	private Dictionary<Type, IDictionary> _tables = new Dictionary<Type, IDictionary>();
 
-	public static PropertyManager Instance
-	{
-		get { return GetInstance(); }
-	}
-
 	/// <summary>
 	/// Reads one data file per frame. A missing file is logged and its tables stay absent.
 	/// </summary>

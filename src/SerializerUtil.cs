@@ -25,7 +25,7 @@ public class SerializerUtil
 	/// The property is looked up on T, not on obj's runtime type; null if T has no such public
 	/// property.
 	/// </summary>
-	public static object GetObjectProperty<T>(object obj, string propName)
+	public static object GetObjectProperty<T>(T obj, string propName)
 	{
 		System.Type t = typeof(T);
 		PropertyInfo pi = t.GetProperty(propName);

@@ -12,7 +12,7 @@ namespace game
     {
         public const string URL = "ui://8y1sjbkptwhg7v";
 
-        public UI_shuoming m_com_shuoming;
+        public GComponent m_com_shuoming;
         public Transition t_IN;
         public Transition t_OUT;
 
@@ -25,9 +25,7 @@ namespace game
         {
             base.ConstructFromXML(xml);
 
-            // Child index 1 is cast to this same type, so the editor layout must keep a nested
-            // shuoming at that slot or the cast throws.
-            m_com_shuoming = (UI_shuoming)GetChildAt(1);
+            m_com_shuoming = (GComponent)GetChildAt(1);
             // Transitions are fetched by position, so reordering them in the editor swaps IN and
             // OUT.
             t_IN = GetTransitionAt(0);

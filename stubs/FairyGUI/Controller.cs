@@ -23,7 +23,6 @@ namespace FairyGUI
 		}
 
 		public int pageCount { get { return pages.Length; } }
-		public int previsousIndex { get; private set; }
 		public EventListener onChanged { get { return _onChanged ?? (_onChanged = new EventListener(this, "onChanged")); } }
 
 		public int selectedIndex
@@ -33,7 +32,6 @@ namespace FairyGUI
 			{
 				if (value == _selectedIndex) return;
 				if (value < 0 || value >= pages.Length) throw new IndexOutOfRangeException("Invalid selected index");
-				previsousIndex = _selectedIndex;
 				_selectedIndex = value;
 				onChanged.Call();
 			}
@@ -64,21 +62,18 @@ namespace FairyGUI
 		}
 
 		public bool playing { get; private set; }
-		public bool reversed { get; private set; }
 
 		public void Play() { Play(1, 0f, null); }
 		public void Play(PlayCompleteCallback onComplete) { Play(1, 0f, onComplete); }
-		public void Play(int times, float delay, PlayCompleteCallback onComplete) { Start(times, delay, onComplete, false); }
-		public void PlayReverse() { PlayReverse(null); }
-		public void PlayReverse(PlayCompleteCallback onComplete) { Start(1, 0f, onComplete, true); }
+		public void PlayReverse() { Play(1, 0f, null); }
+		public void PlayReverse(PlayCompleteCallback onComplete) { Play(1, 0f, onComplete); }
 
-		void Start(int times, float delay, PlayCompleteCallback callback, bool reverse)
+		public void Play(int times, float delay, PlayCompleteCallback onComplete)
 		{
 			Stop(true, false);
 			this.times = times == 0 ? 1 : times;
 			elapsed = -delay;
-			onComplete = callback;
-			reversed = reverse;
+			this.onComplete = onComplete;
 			playing = true;
 			StageEngine.Add(this);
 		}

@@ -1,7 +1,6 @@
 // Stand-in for FairyGUI's events: EventListener, EventContext, InputEvent and the callback delegates.
 using System;
 using System.Collections.Generic;
-using UnityEngine;
 
 namespace FairyGUI
 {
@@ -11,8 +10,6 @@ namespace FairyGUI
 	public class InputEvent
 	{
 		public float x, y;
-		public int touchId;
-		public Vector2 position { get { return new Vector2(x, y); } }
 	}
 
 	public class EventContext
@@ -21,9 +18,6 @@ namespace FairyGUI
 		public string type;
 		public object data;
 		public InputEvent inputEvent;
-		public bool isDefaultPrevented { get; private set; }
-		public void PreventDefault() { isDefaultPrevented = true; }
-		public void StopPropagation() { }
 	}
 
 	// The callbacks of one event of one object; Call runs them in the order they were added.
@@ -39,8 +33,6 @@ namespace FairyGUI
 			this.type = type;
 		}
 
-		public bool isEmpty { get { return callbacks.Count == 0; } }
-
 		public void Add(EventCallback1 callback) { AddDelegate(callback); }
 		public void Add(EventCallback0 callback) { AddDelegate(callback); }
 		public void Remove(EventCallback1 callback) { callbacks.Remove(callback); }
@@ -54,9 +46,9 @@ namespace FairyGUI
 			if (callback != null && !callbacks.Contains(callback)) callbacks.Add(callback);
 		}
 
-		public bool Call() { return Call(null); }
+		public void Call() { Call(null); }
 
-		public bool Call(object data)
+		public void Call(object data)
 		{
 			var context = new EventContext { sender = owner, type = type, data = data, inputEvent = new InputEvent() };
 			foreach (Delegate d in callbacks.ToArray())
@@ -65,7 +57,6 @@ namespace FairyGUI
 				if (c1 != null) c1(context);
 				else ((EventCallback0)d)();
 			}
-			return context.isDefaultPrevented;
 		}
 	}
 }

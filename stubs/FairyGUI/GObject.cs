@@ -30,7 +30,7 @@ namespace FairyGUI
 		public GComponent parent { get; internal set; }
 		public DisplayObject displayObject { get; private set; }
 		public bool isDisposed { get; private set; }
-		public float x, y, z, rotation;
+		public float x, y, z;
 		public float width, height;
 		public float scaleX = 1f, scaleY = 1f;
 		public float alpha = 1f;
@@ -57,19 +57,6 @@ namespace FairyGUI
 
 		public GComponent asCom { get { return this as GComponent; } }
 		public GButton asButton { get { return this as GButton; } }
-		public GTextField asTextField { get { return this as GTextField; } }
-		public GLoader asLoader { get { return this as GLoader; } }
-		public GList asList { get { return this as GList; } }
-
-		public bool onStage
-		{
-			get
-			{
-				GObject o = this;
-				while (o.parent != null) o = o.parent;
-				return o is GRoot;
-			}
-		}
 
 		// Positions add up through the parents (scaled by each one's scale) to GRoot's space.
 		public Vector2 LocalToGlobal(Vector2 pt)
@@ -87,12 +74,6 @@ namespace FairyGUI
 		}
 
 		public void MakeFullScreen() { SetSize(GRoot.inst.width, GRoot.inst.height); }
-
-		public void Center()
-		{
-			GComponent p = parent ?? GRoot.inst;
-			SetXY((p.width - width) / 2f, (p.height - height) / 2f);
-		}
 
 		public void RemoveFromParent()
 		{
@@ -120,8 +101,6 @@ namespace FairyGUI
 
 		public int numChildren { get { return children.Count; } }
 		public GObject[] GetChildren() { return children.ToArray(); }
-		public List<Controller> Controllers { get { return controllers; } }
-		public List<Transition> Transitions { get { return transitions; } }
 
 		public GObject AddChild(GObject child) { return AddChildAt(child, children.Count); }
 
@@ -175,7 +154,6 @@ namespace FairyGUI
 		}
 
 		public GObject GetChild(string childName) { return children.Find(c => c.name == childName); }
-		public int GetChildIndex(GObject child) { return children.IndexOf(child); }
 
 		public void SetChildIndex(GObject child, int index)
 		{

@@ -6,11 +6,7 @@ using UnityEngine;
 
 namespace FairyGUI.Utils
 {
-	public class XML
-	{
-		public string name;
-		public XML(string name) { this.name = name; }
-	}
+	public class XML { }
 }
 
 namespace FairyGUI

@@ -56,26 +56,18 @@ namespace FairyGUI
 
 	public class GRichTextField : GTextField { }
 
-	public class GTextInput : GTextField
-	{
-		public string promptText;
-	}
+	public class GTextInput : GTextField { }
 
 	public class GLoader : GObject
 	{
 		public string url;
-		public Color color = Color.white;
 		public override string icon { get { return url; } set { url = value; } }
 	}
 
-	public class GImage : GObject
-	{
-		public Color color = Color.white;
-	}
+	public class GImage : GObject { }
 
 	public class GGraph : GObject
 	{
-		public Color color = Color.white;
 		public DisplayObject nativeObject { get; private set; }
 		public void SetNativeObject(DisplayObject obj) { nativeObject = obj; }
 	}
@@ -84,7 +76,7 @@ namespace FairyGUI
 
 	public class GProgressBar : GComponent
 	{
-		public double min, max = 100, value;
+		public double max = 100, value;
 	}
 
 	// The scrolled position of a list; scrolling sets it at once and tells the listeners.
@@ -96,19 +88,16 @@ namespace FairyGUI
 		internal ScrollPane(GList owner) { this.owner = owner; }
 
 		public float posX { get; private set; }
-		public float posY { get; private set; }
 		public EventListener onScroll { get { return _onScroll ?? (_onScroll = new EventListener(owner, "onScroll")); } }
 		public EventListener onScrollEnd { get { return _onScrollEnd ?? (_onScrollEnd = new EventListener(owner, "onScrollEnd")); } }
 
 		public void SetPosX(float value, bool ani) { posX = value; onScroll.Call(); onScrollEnd.Call(); }
-		public void SetPosY(float value, bool ani) { posY = value; onScroll.Call(); onScrollEnd.Call(); }
 	}
 
 	public class GList : GComponent
 	{
 		public string defaultItem;
 		public ListItemRenderer itemRenderer;
-		public float columnGap, lineGap;
 		readonly Queue<GObject> pool = new Queue<GObject>();
 		ScrollPane _scrollPane;
 		EventListener _onClickItem;
@@ -116,7 +105,6 @@ namespace FairyGUI
 		public ScrollPane scrollPane { get { return _scrollPane ?? (_scrollPane = new ScrollPane(this)); } }
 		public EventListener onClickItem { get { return _onClickItem ?? (_onClickItem = new EventListener(this, "onClickItem")); } }
 		public float viewWidth { get { return width; } }
-		public float viewHeight { get { return height; } }
 
 		public override GObject AddChildAt(GObject child, int index)
 		{
@@ -163,10 +151,9 @@ namespace FairyGUI
 			}
 		}
 
-		public void SetVirtual() { }
 		public void SetVirtualAndLoop() { }
 
-		float ItemSpan { get { return numChildren == 0 ? 0f : GetChildAt(0).width + columnGap; } }
+		float ItemSpan { get { return numChildren == 0 ? 0f : GetChildAt(0).width; } }
 
 		public int GetFirstChildInView()
 		{
