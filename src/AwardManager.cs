@@ -32,7 +32,6 @@ public class AwardManager : SingletonManagerBase<AwardManager>
 		if (po.type == AwardType.Currency)
 		{
 			user.AddCurrency((Currency)po.value1, po.value2, false);
-			NotificationCenter.DefaultCenter().PostNotification(NotifName.UI_REFRESH_CURRENCY);
 		}
 		else
 		{

@@ -39,12 +39,7 @@ public class ConsumeManager : SingletonManagerBase<ConsumeManager>
 		}
 		if (isConsume)
 		{
-			user.SubCurrency(type, count, false);
-			if (isSave)
-			{
-				user.SoleSaveCurrency();
-			}
-			NotificationCenter.DefaultCenter().PostNotification(NotifName.UI_REFRESH_CURRENCY);
+			user.SubCurrency(type, count, isSave);
 		}
 		return true;
 	}

@@ -1,0 +1,140 @@
+// The start example: does Unity's part for the game (the first scene's object, the frame loop, the user's taps, keys
+// and swipes) and prints what the screens show.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using FairyGUI;
+using UnityEngine;
+
+static class Program
+{
+	const float FrameStep = 1f / 30f;
+	static readonly List<string> logs = new List<string>();
+	static TextWriter output;
+
+	// Input, one command a line: frames N | tap <button> [n] | key <KeyCode> down|up | swipe left|right|up|down |
+	// focus on|off | pause on|off. The save folder is the first argument, else GAME_SAVE_DIR, else "save" beside the exe.
+	static void Main(string[] args)
+	{
+		output = Console.Out;
+		// What the stand-ins write to the console goes to standard error; the logs come here through the log event.
+		Console.SetOut(Console.Error);
+		Application.persistentDataPath = args.Length > 0 ? args[0]
+			: Environment.GetEnvironmentVariable("GAME_SAVE_DIR") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "save");
+		BXSaveUtil.PACKAGE_RESOURCE_SOURCE_PATH = Application.persistentDataPath + "/rms/";
+		// The stand-ins of the maker's servers, on this machine; the game's HTTP requests go to them.
+		BestHTTP.HTTPManager.ServerBase = Servers.HttpServer.Start();
+		Application.logMessageReceived += (text, stack, type) => logs.Add(type == LogType.Log ? text : type + ": " + text);
+
+		new GameObject("GameStart").AddComponent<GameStart>();
+		string line;
+		while ((line = Console.In.ReadLine()) != null)
+		{
+			string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length == 0 || words[0].StartsWith("#")) continue;
+			output.WriteLine("> " + line.Trim());
+			try { Run(words); }
+			catch (Exception e) { output.WriteLine("! " + e.Message); }
+			Print();
+		}
+		EngineLoop.Quit();
+		output.Flush();
+		Environment.Exit(0);
+	}
+
+	static void Run(string[] w)
+	{
+		switch (w[0])
+		{
+			case "frames":
+				for (int i = int.Parse(w[1]); i > 0 && !EngineLoop.HasQuit; i--) EngineLoop.Step(FrameStep);
+				break;
+			case "tap":
+				Tap(w[1], w.Length > 2 ? int.Parse(w[2]) : 0);
+				break;
+			case "key":
+				Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w[2] == "down");
+				break;
+			case "swipe":
+				Swipe(w[1]);
+				break;
+			case "focus":
+				EngineLoop.SetFocus(w[1] == "on");
+				break;
+			case "pause":
+				EngineLoop.SetPause(w[1] == "on");
+				break;
+			default:
+				throw new ArgumentException("unknown command " + w[0]);
+		}
+	}
+
+	// The shown windows under GRoot, topmost first.
+	static IEnumerable<GObject> Shown()
+	{
+		GObject[] all = GRoot.inst.GetChildren();
+		return all.Select((o, i) => new { o, i }).Where(x => x.o.visible)
+			.OrderByDescending(x => x.o.sortingOrder).ThenByDescending(x => x.i).Select(x => x.o);
+	}
+
+	static IEnumerable<GObject> Visible(GObject o)
+	{
+		yield return o;
+		GComponent c = o as GComponent;
+		if (c == null) yield break;
+		foreach (GObject child in c.GetChildren())
+			if (child.visible)
+				foreach (GObject d in Visible(child)) yield return d;
+	}
+
+	// As the stage delivers a tap: onClick on the button, then bubbling up through its parents.
+	static void Tap(string name, int index)
+	{
+		GButton button = Shown().SelectMany(Visible).OfType<GButton>().Where(b => b.name == name).Skip(index).FirstOrDefault();
+		if (button == null) throw new ArgumentException("no shown button " + name);
+		for (GObject o = button; o != null; o = o.parent)
+			if (!o.touchable) throw new ArgumentException(name + " is not touchable");
+		for (GObject o = button; o != null && !(o is GRoot); o = o.parent)
+		{
+			try { o.onClick.Call(); }
+			catch (Exception e) { Debug.LogException(e); }
+		}
+	}
+
+	// A finger goes down mid-screen, drags 100 pixels (screen y grows upward) and lifts.
+	static void Swipe(string direction)
+	{
+		Vector2 start = new Vector2(Screen.width / 2f, Screen.height / 2f);
+		Vector2 move = direction == "left" ? Vector2.left : direction == "right" ? Vector2.right
+			: direction == "up" ? Vector2.up : direction == "down" ? Vector2.down : throw new ArgumentException("no direction " + direction);
+		FingerGestures.RaiseFingerDown(0, start, null);
+		FingerGestures.RaiseDrag(ContinuousGesturePhase.Started, start);
+		FingerGestures.RaiseDrag(ContinuousGesturePhase.Updated, start + move * 100f);
+		FingerGestures.RaiseDrag(ContinuousGesturePhase.Ended, start + move * 100f);
+	}
+
+	static void Print()
+	{
+		FUIManager ui = FUIManager.Instance;
+		output.WriteLine("interface: " + (ui != null ? ui.GetCurInterface().ToString() : "none"));
+		foreach (GObject shown in Shown())
+		{
+			FUIWindowBase window = shown.displayObject.gameObject.GetComponent<FUIWindowBase>();
+			bool popup = window != null && SingletonManagerBase<FUIPopupManager>.GetInstance().GetWindowById<FUIWindowBase>(window.Id) == window;
+			output.WriteLine((popup ? "popup " : "window ") + (window != null ? window.Id.ToString() : shown.GetType().Name));
+			foreach (GObject o in Visible(shown).Skip(1))
+			{
+				GButton b = o as GButton;
+				if (b != null) output.WriteLine("  [" + b.name + "]" + (string.IsNullOrEmpty(b.title) ? "" : " " + Flat(b.title)));
+				else if (o is GTextField && !string.IsNullOrEmpty(o.text) && !(o.name == "title" && o.parent is GButton))
+					output.WriteLine("  " + o.name + ": " + Flat(o.text));
+			}
+		}
+		foreach (string log in logs) output.WriteLine("log: " + Flat(log));
+		logs.Clear();
+		output.Flush();
+	}
+
+	static string Flat(string text) { return (text ?? "").Replace("\r", "").Replace("\n", " / "); }
+}
