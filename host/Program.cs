@@ -7,40 +7,56 @@ using System.Linq;
 using FairyGUI;
 using UnityEngine;
 
-static class Program
+public static class Program
 {
 	const float FrameStep = 1f / 30f;
 	static readonly List<string> logs = new List<string>();
 	static TextWriter output;
+	static bool listening;
 
 	// Input, one command a line: frames N | tap <button> [n] | key <KeyCode> down|up | swipe left|right|up|down |
 	// focus on|off | pause on|off. The save folder is the first argument, else GAME_SAVE_DIR, else "save" beside the exe.
 	static void Main(string[] args)
 	{
-		output = Console.Out;
+		TextWriter stdout = Console.Out;
 		// What the stand-ins write to the console goes to standard error; the logs come here through the log event.
 		Console.SetOut(Console.Error);
-		Application.persistentDataPath = args.Length > 0 ? args[0]
-			: Environment.GetEnvironmentVariable("GAME_SAVE_DIR") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "save");
-		BXSaveUtil.PACKAGE_RESOURCE_SOURCE_PATH = Application.persistentDataPath + "/rms/";
-		// The stand-ins of the maker's servers, on this machine; the game's HTTP requests go to them.
-		BestHTTP.HTTPManager.ServerBase = Servers.HttpServer.Start();
-		Application.logMessageReceived += (text, stack, type) => logs.Add(type == LogType.Log ? text : type + ": " + text);
-
-		new GameObject("GameStart").AddComponent<GameStart>();
+		Start(args.Length > 0 ? args[0]
+			: Environment.GetEnvironmentVariable("GAME_SAVE_DIR") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "save"));
 		string line;
 		while ((line = Console.In.ReadLine()) != null)
 		{
-			string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length == 0 || words[0].StartsWith("#")) continue;
-			output.WriteLine("> " + line.Trim());
-			try { Run(words); }
-			catch (Exception e) { output.WriteLine("! " + e.Message); }
-			Print();
+			stdout.Write(Command(line));
+			stdout.Flush();
 		}
 		EngineLoop.Quit();
-		output.Flush();
 		Environment.Exit(0);
+	}
+
+	// Builds the first scene's object with the game's start class, saving into saveDir.
+	public static void Start(string saveDir)
+	{
+		Application.persistentDataPath = saveDir;
+		BXSaveUtil.PACKAGE_RESOURCE_SOURCE_PATH = Application.persistentDataPath + "/rms/";
+		// The stand-ins of the maker's servers, on this machine; the game's HTTP requests go to them.
+		BestHTTP.HTTPManager.ServerBase = Servers.HttpServer.Start();
+		if (!listening) Application.logMessageReceived += (text, stack, type) => logs.Add(type == LogType.Log ? text : type + ": " + text);
+		listening = true;
+		logs.Clear();
+		new GameObject("GameStart").AddComponent<GameStart>();
+	}
+
+	// Runs one command line and returns what the host prints after it.
+	public static string Command(string line)
+	{
+		string[] words = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#")) return "";
+		output = new StringWriter();
+		output.WriteLine("> " + line.Trim());
+		try { Run(words); }
+		catch (Exception e) { output.WriteLine("! " + e.Message); }
+		Print();
+		return output.ToString();
 	}
 
 	static void Run(string[] w)
@@ -133,7 +149,6 @@ static class Program
 		}
 		foreach (string log in logs) output.WriteLine("log: " + Flat(log));
 		logs.Clear();
-		output.Flush();
 	}
 
 	static string Flat(string text) { return (text ?? "").Replace("\r", "").Replace("\n", " / "); }

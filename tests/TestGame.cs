@@ -16,6 +16,13 @@ public static class TestGame
 		BXSaveUtil.PACKAGE_RESOURCE_SOURCE_PATH = Application.persistentDataPath + "/rms/";
 	}
 
+	// Starts the game as the host does, on a new engine state and save folder.
+	public static void Start()
+	{
+		Reset();
+		Program.Start(Application.persistentDataPath);
+	}
+
 	public static void Frames(int count, float step)
 	{
 		for (int i = 0; i < count; i++) EngineLoop.Step(step);
