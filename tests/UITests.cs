@@ -1,0 +1,90 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using FairyGUI;
+using Xunit;
+
+[Collection("Engine")]
+public class UITests
+{
+	public UITests() { TestGame.Reset(); }
+
+	[Fact]
+	public void EveryItemOfBothPackagesIsCreatedAsItsClassWithEveryFieldBound()
+	{
+		FairyGUIBinders.bindAll();
+		UIPackage.AddPackage("UI/global");
+		UIPackage.AddPackage("UI/game");
+		List<Type> views = typeof(FairyGUIBinders).Assembly.GetTypes()
+			.Where(t => (t.Namespace == "game" || t.Namespace == "global") && t.GetField("URL") != null).ToList();
+		Assert.True(views.Count > 100, views.Count + " views");
+
+		List<string> faults = new List<string>();
+		foreach (Type view in views)
+		{
+			object obj;
+			try { obj = view.GetMethod("CreateInstance").Invoke(null, null); }
+			catch (TargetInvocationException e) { faults.Add(view + ": " + e.InnerException.Message); continue; }
+			if (obj == null || obj.GetType() != view) { faults.Add(view + ": made " + obj); continue; }
+			foreach (FieldInfo field in view.GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly))
+				if (field.Name.Length > 2 && "mct".IndexOf(field.Name[0]) >= 0 && field.Name[1] == '_' && field.GetValue(obj) == null)
+					faults.Add(view + "." + field.Name + " unbound");
+		}
+		Assert.Empty(faults);
+	}
+}
+
+[Collection("Engine")]
+public class FUIEventManagerTests
+{
+	public FUIEventManagerTests() { TestGame.Reset(); TestSteps.ToHome(); }
+
+	static FUIWindowBase Popup(FUIWindowId id)
+	{
+		return FUIPopupManager.Instance.GetWindowById<FUIWindowBase>(id);
+	}
+
+	[Fact]
+	public void ClickRunsTheConfiguredEventOnlyForAButtonOfARegisteredWindow()
+	{
+		FUIEventManager events = FUIEventManager.Instance;
+		GButton settings = TestSteps.Button(FUIWindowId.HomeUI, "Btn_shezhi");
+		settings.onClick.Call();
+		Assert.NotNull(Popup(FUIWindowId.GameSettingUI));
+
+		events.ReleseBtn(settings);
+		Assert.False(events.IsBtnRegistWindow(settings));
+		GButton stray = new GButton();
+		events.AddCustomEvent(stray, callBack => { });
+		Assert.False(events.IsBtnRegistWindow(stray));
+	}
+
+	[Fact]
+	public void ForcedClickSearchesTheTopPopupThenTheCurrentInterfaceByNameAndIndex()
+	{
+		FUIEventManager events = FUIEventManager.Instance;
+		GComponent home = FUIManager.Instance.GetWindowById<FUIWindowBase>(FUIWindowId.HomeUI).GetFuiWindow();
+		List<string> hits = new List<string>();
+		GButton second = new GButton { name = "Btn_shezhi" }, close = new GButton { name = "Btn_guanbi" };
+		home.AddChild(second);
+		home.AddChild(close);
+		events.AddCustomEvent(second, callBack => hits.Add(callBack.name + "&1"));
+		// Found first if the interface were searched before the popup; HomeUI has no event for it.
+		events.AddCustomEvent(close, callBack => { });
+
+		events.ForceEvent("Btn_shezhi&1");
+		events.ForceEvent("Btn_shezhi&2");
+		Assert.Equal(new[] { "Btn_shezhi&1" }, hits);
+		Assert.Null(Popup(FUIWindowId.GameSettingUI));
+
+		events.ForceEvent("Btn_shezhi");
+		FUIWindowBase popup = Popup(FUIWindowId.GameSettingUI);
+		Assert.NotNull(popup);
+		// Only popups with focus are searched; the config gives every window focus 0.
+		popup.WindowPO.focus = 1;
+		events.ForceEvent("Btn_guanbi");
+		TestGame.Frames(30, 1f / 30);
+		Assert.Null(Popup(FUIWindowId.GameSettingUI));
+	}
+}
