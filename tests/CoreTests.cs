@@ -90,9 +90,9 @@ public class UtilRulesTests
 		Assert.True(packed.Length < data.Length);
 		Assert.Equal(data, BXZipUtil.Decode(packed));
 
-		SceneInfoPO scene = new SceneInfoPO { id = 3, sceneName = "Game" };
-		SceneInfoPO back = SerializerUtil.DeserializeClass<SceneInfoPO>(SerializerUtil.SerializeClass(scene));
-		Assert.Equal("Game", back.sceneName);
-		Assert.Equal(3, back.id);
+		TerrainLevelData level = SerializerUtil.DeserializeClass<TerrainLevelData>(System.IO.File.ReadAllBytes(Resources.Root + "/Data/TerrainData/level_1.bytes"));
+		Assert.NotEmpty(level.terrains);
+		TerrainLevelData back = SerializerUtil.DeserializeClass<TerrainLevelData>(SerializerUtil.SerializeClass(level));
+		Assert.Equal(level.terrains.Keys, back.terrains.Keys);
 	}
 }
