@@ -14,7 +14,7 @@ public static class Program
 	static TextWriter output;
 	static bool listening;
 
-	// Input, one command a line: frames N | tap <button> [n] | key <KeyCode> down|up | swipe left|right|up|down |
+	// Input, one command a line: frames N | tap <button> [n] | type <input> [text] | key <KeyCode> down|up | swipe left|right|up|down |
 	// focus on|off | pause on|off. The save folder is the first argument, else GAME_SAVE_DIR, else "save" beside the exe.
 	static void Main(string[] args)
 	{
@@ -40,6 +40,8 @@ public static class Program
 		BXSaveUtil.PACKAGE_RESOURCE_SOURCE_PATH = Application.persistentDataPath + "/rms/";
 		// The stand-ins of the maker's servers, on this machine; the game's HTTP requests go to them.
 		BestHTTP.HTTPManager.ServerBase = Servers.HttpServer.Start();
+		// The game server that GameSocketClient connects to (GameServer.Ip, GameServer.Port).
+		Servers.GameServer.Start();
 		if (!listening) Application.logMessageReceived += (text, stack, type) => logs.Add(type == LogType.Log ? text : type + ": " + text);
 		listening = true;
 		logs.Clear();
@@ -68,6 +70,9 @@ public static class Program
 				break;
 			case "tap":
 				Tap(w[1], w.Length > 2 ? int.Parse(w[2]) : 0);
+				break;
+			case "type":
+				TypeText(w[1], string.Join(" ", w.Skip(2)));
 				break;
 			case "key":
 				Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w[2] == "down");
@@ -104,10 +109,13 @@ public static class Program
 				foreach (GObject d in Visible(child)) yield return d;
 	}
 
+	// A button, or another object that listens to clicks (a list row).
+	static bool Tappable(GObject o) { return o is GButton || o is GComponent && !o.onClick.isEmpty; }
+
 	// As the stage delivers a tap: onClick on the button, then bubbling up through its parents.
 	static void Tap(string name, int index)
 	{
-		GButton button = Shown().SelectMany(Visible).OfType<GButton>().Where(b => b.name == name).Skip(index).FirstOrDefault();
+		GObject button = Shown().SelectMany(Visible).Where(b => b.name == name && Tappable(b)).Skip(index).FirstOrDefault();
 		if (button == null) throw new ArgumentException("no shown button " + name);
 		for (GObject o = button; o != null; o = o.parent)
 			if (!o.touchable) throw new ArgumentException(name + " is not touchable");
@@ -116,6 +124,14 @@ public static class Program
 			try { o.onClick.Call(); }
 			catch (Exception e) { Debug.LogException(e); }
 		}
+	}
+
+	// Types the text into the shown text input of that name, as the keyboard would.
+	static void TypeText(string name, string text)
+	{
+		GTextInput input = Shown().SelectMany(Visible).OfType<GTextInput>().FirstOrDefault(i => i.name == name);
+		if (input == null) throw new ArgumentException("no shown input " + name);
+		input.text = text;
 	}
 
 	// A finger goes down mid-screen, drags 100 pixels (screen y grows upward) and lifts.
@@ -143,6 +159,9 @@ public static class Program
 			{
 				GButton b = o as GButton;
 				if (b != null) output.WriteLine("  [" + b.name + "]" + (string.IsNullOrEmpty(b.title) ? "" : " " + Flat(b.title)));
+				// A tappable row shows its name and the named images that it shows (a check mark).
+				else if (Tappable(o)) output.WriteLine("  [" + o.name + "]" + string.Concat(((GComponent)o).GetChildren()
+					.Where(i => i is GImage && i.visible && !System.Text.RegularExpressions.Regex.IsMatch(i.name, "^n[0-9]+$")).Select(i => " " + i.name)));
 				else if (o is GTextField && !string.IsNullOrEmpty(o.text) && !(o.name == "title" && o.parent is GButton))
 					output.WriteLine("  " + o.name + ": " + Flat(o.text));
 			}

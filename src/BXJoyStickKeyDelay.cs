@@ -84,7 +84,11 @@ public class BXJoyStickKeyDelay
         return false;
     }
 
-    void UpdateKey()
+    /// <summary>
+    /// Sends the release of each key pressed longer ago than the delay (a release that came sooner
+    /// was held back) and forgets the press.
+    /// </summary>
+    public void UpdateKey()
     {
         if (!IsCheck())
         {

@@ -23,12 +23,34 @@ public class BXNotifyJoystick : MonoBehaviour
     private static OnKeyDownCallback _onKeyDownCallback = null;
     private static OnJoystickCallback _onJoystickCallback = null;
 
+    // The remote's keys as Unity's Input receives them, and the Android key codes that the native library reports for them.
+    private static readonly KeyCode[] REMOTE_KEYS = { KeyCode.UpArrow, KeyCode.DownArrow, KeyCode.LeftArrow, KeyCode.RightArrow, KeyCode.Return };
+    private static readonly int[] REMOTE_KEY_CODES = { 19, 20, 21, 22, 66 };
+
     void Start()
     {
-        BXJoystick.initSdk(BXGameConfigManager.Config.joyStickNum);
+        // joyStickNum 0 and 1 both mean one player (GetPlayerId)
+        BXJoystick.initSdk(Mathf.Max(1, BXGameConfigManager.Config.joyStickNum));
     }
+    /// <summary>
+    /// Clears the keys of the frame that ends, then hands on the remote's keys of this frame, which
+    /// the next frame's Update reads.
+    /// </summary>
     void LateUpdate()
     {
+        BXJoystick.LateUpdateKey();
+        BXJoyStickKeyDelay.Instance.UpdateKey();
+        for (int i = 0; i < REMOTE_KEYS.Length; i++)
+        {
+            if (Input.GetKeyDown(REMOTE_KEYS[i]))
+            {
+                CallOnKeyDownFunction(REMOTE_KEY_CODES[i], BXJoystick.PLAYER_1, 1);
+            }
+            if (Input.GetKeyUp(REMOTE_KEYS[i]))
+            {
+                CallOnKeyUpFunction(REMOTE_KEY_CODES[i], BXJoystick.PLAYER_1, 1);
+            }
+        }
     }
 
     public delegate void OnKeyUpCallback(int key, int playerId, int type);
@@ -38,6 +60,10 @@ public class BXNotifyJoystick : MonoBehaviour
 
     public static void CallOnKeyUpFunction(int key, int playerId, int type)
     {
+        if (!BXJoyStickKeyDelay.Instance.Up(key, playerId, type))
+        {
+            return;
+        }
         bool isGamePad = IsGamePad(type);
         var player = BXJoystick.getPlayerById(GetPlayerId(playerId));
         if (player == null)
@@ -51,6 +77,7 @@ public class BXNotifyJoystick : MonoBehaviour
 
     private static void CallOnKeyDownFunction(int key, int playerId, int type)
     {
+        BXJoyStickKeyDelay.Instance.Down(key, playerId, type);
         bool isGamePad = IsGamePad(type);
         var player = BXJoystick.getPlayerById(GetPlayerId(playerId));
         if (player == null)

@@ -121,6 +121,7 @@ public class BXPhonePhotoManager : MonoBehaviour
 
 		string uri = LitJson.JsonMapper.ToJson(new NotifySdkPhotoBean() { width = width, height = height, path = path, name = saveName });
 
+        _state = JALSAVIOState.run;
         NotifyPhotoSdk(sdkMethod, uri);
     }
 

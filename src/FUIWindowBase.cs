@@ -291,9 +291,13 @@ public class FUIWindowBase : MonoBehaviour
 	}
 	#endregion
 
+	/// <summary>
+	/// A window takes keys once its Start has run ReStart, so a popup opened by a key this frame
+	/// does not take the same key.
+	/// </summary>
 	public void UpdateJoystick()
 	{
-		if (_ctrlData == null)
+		if (_ctrlData == null || !_isReStart)
 		{
 			return;
 		}
@@ -325,8 +329,8 @@ public class FUIWindowBase : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Only Escape is read here, and it acts as B. Subclasses handle direction and other keys, and
-	/// call SetDelayKeyDir to throttle repeats.
+	/// The joystick's direction keys move the focus, each move followed by the lockout; A or the
+	/// centre key presses the focused button, and B or Escape acts as back.
 	/// </summary>
 	protected virtual void UpdateKey()
 	{
@@ -336,7 +340,31 @@ public class FUIWindowBase : MonoBehaviour
 		{
 			return;
 		}
-		if (Input.GetKeyDown(KeyCode.Escape))
+		if (BXJoystick.GetButtonDown(BXJoyConst.KEY_PAD_UP))
+		{
+			SetDelayKeyDir();
+			PressUPLogic();
+		}
+		else if (BXJoystick.GetButtonDown(BXJoyConst.KEY_PAD_DOWN))
+		{
+			SetDelayKeyDir();
+			PressDOWNLogic();
+		}
+		else if (BXJoystick.GetButtonDown(BXJoyConst.KEY_PAD_LEFT))
+		{
+			SetDelayKeyDir();
+			PressLEFTLogic();
+		}
+		else if (BXJoystick.GetButtonDown(BXJoyConst.KEY_PAD_RIGHT))
+		{
+			SetDelayKeyDir();
+			PressRIGHTLogic();
+		}
+		else if (BXJoystick.GetButtonDown(BXJoyConst.KEY_A) || BXJoystick.GetButtonDown(BXJoyConst.KEY_ENTER))
+		{
+			PressALogic();
+		}
+		else if (Input.GetKeyDown(KeyCode.Escape) || BXJoystick.GetButtonDown(BXJoyConst.KEY_B))
 		{
 			PressBLogic();
 		}
@@ -391,13 +419,20 @@ public class FUIWindowBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Calls the global B callback first, then closes this window through OnAnimationOut.
+	/// Calls the global B callback first; then a popup closes itself, and a screen goes back
+	/// through OnAnimationOut.
 	/// </summary>
 	protected virtual void PressBLogic()
 	{
 		if (_globalPressB != null)
 		{
 			_globalPressB();
+		}
+		if (FUIPopupManager.GetInstance().GetWindowById<FUIWindowBase>(_id) == this)
+		{
+			LockJoystack();
+			FUIPopupManager.GetInstance().ClosePopup(this);
+			return;
 		}
 		this.OnAnimationOut();
 	}

@@ -805,9 +805,9 @@ public class FUIWindow_EggUIVO : FUIWindowBase
             return;
         }
         EggMachineGuard = true;
-        // The paid machine opening charges the normalboxXH consume row, and it does not reset the
-        // free CD stamp.
-        bool result = SingletonManagerBase<ConsumeManager>.GetInstance().Consume(Global.GetConstants().normalboxXH, true, true);
+        // The paid machine opening charges the diamondboxXH row that ShowFreeXH shows on the button,
+        // and it does not reset the free CD stamp.
+        bool result = SingletonManagerBase<ConsumeManager>.GetInstance().Consume(Global.GetConstants().diamondboxXH, true, true);
         Debug.Log("result:" + result);
         if (result)
         {
@@ -820,7 +820,7 @@ public class FUIWindow_EggUIVO : FUIWindowBase
         else
         {
             FUIWindow_juesekubaoVO window = SingletonManagerBase<FUIPopupManager>.GetInstance().ShowPopup(FUIWindowId.juesekubao) as FUIWindow_juesekubaoVO;
-            window.targetCurrencyType = 3;
+            window.targetCurrencyType = SingletonManagerBase<ConsumeManager>.GetInstance().GetConsume(Global.GetConstants().diamondboxXH).value1;
             Debug.Log("余额不足~");
             EggMachineGuard = false;
         }

@@ -105,6 +105,7 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 
         CreatepPropUIPool();
 
+        RegisterSwipeCtrl();
     }
 
     public override void ReAwake()
@@ -517,18 +518,17 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 
             // Adds only the score gained since the last frame, so a multiplier change mid-run
             // affects only later distance. Example: multiplier 2, distance from 100 to 103 adds 6.
-            long subNumber = (long)(scoreMultiple * Mathf.Abs(_lastDistance - TerrainManagerV3.CurRunDistance));
+            long subNumber = score - (long)(scoreMultiple * _lastDistance);
 
-            _lastDistance = TerrainManagerV3.CurRunDistance;
+            _lastDistance = distance;
 
             _tempScore = score;
 
             SingletonManagerBase<TaskManager>.GetInstance().CoverTaskPlan(TaskType.traveled, distance);
-            // The label shows CurGameScore before this frame's increment is added, so the display
-            // lags one change behind the running total.
-            _fui.m_BJ_defen.SetScore(SingletonManagerBase<GameManager>.GetInstance().CurGameScore);
 
             SingletonManagerBase<GameManager>.GetInstance().CurGameScore += subNumber ;
+
+            _fui.m_BJ_defen.SetScore(SingletonManagerBase<GameManager>.GetInstance().CurGameScore);
 
             // Positive while the high score is still ahead and negative once it is passed.
             // Example: high 12000, score 11500 gives 500.
@@ -573,9 +573,9 @@ public class FUIWindow_GameUIVO : FUIWindowBase
                 }
             }
             //如果如果超过最高分 最高分会跟着游戏分。
-            if (user.highScores < score)
+            if (user.highScores < SingletonManagerBase<GameManager>.GetInstance().CurGameScore)
             {
-                user.highScores = score;
+                user.highScores = SingletonManagerBase<GameManager>.GetInstance().CurGameScore;
             }
         }
    
@@ -800,7 +800,10 @@ public class FUIWindow_GameUIVO : FUIWindowBase
     #region RegisterSwipeCtrl
     private void RegisterSwipeCtrl()
     {
-
+        SwipeGesture gesture = new SwipeGesture(_fui);
+        gesture.onBegin.Add(OnSwipeBegin);
+        gesture.onMove.Add(OnSwipeMove);
+        gesture.onEnd.Add(OnSwipeEnd);
     }
 
     #endregion

@@ -425,7 +425,7 @@ public class FUIWindow_HomeUIVO : FUIWindowBase
 
     protected override void PressBLogic()
     {
-        JALSAVIOManager.NotifyChannelSdk("sdkExit", string.Empty);
+        SingletonManagerBase<FUIPopupManager>.GetInstance().ShowPopup(FUIWindowId.GameExitUI);
     }
     private void AndroidExit(Notification notif){
         UnityEngine.Application.Quit();

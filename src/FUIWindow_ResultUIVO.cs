@@ -103,9 +103,12 @@ public class FUIWindow_ResultUIVO : FUIWindowBase
         base.StartCoroutine(this.CreatePlay());
         this.Init();
         SingletonManagerBase<TeachManager>.GetInstance().ReStartResultUI(this);
-        // The double-gold button starts hidden on every restart, so it is shown only by code
-        // outside this window.
+        // The double-gold button shows only while the double reward ad is ready.
         this._fui.m_Btn_jiayou.visible = false;
+        SingletonManagerBase<ADManager>.GetInstance().IsAwardADReady(ADManager.ADID.double_reward, delegate (bool isOpen)
+        {
+            this._fui.m_Btn_jiayou.visible = isOpen;
+        });
 
         AudioManager.PlaySound(SoundId.good_grades2);
         AudioManager.PlayBGM(SoundId.home_bgm);

@@ -176,6 +176,7 @@ public class HomeManager : SingletonManagerBase<HomeManager> {
     public void StartGame()
     {
         curHomeCtrl.StartGame();
+        StartToRun();
     }
 
     public void ReleaseGame()

@@ -42,7 +42,7 @@ public class JALSAVIO
 
 	/// <summary>
 	/// Asks the order server about the orders kept from earlier purchases; callback gets type 1
-	/// for each one that the server reports paid.
+	/// for each one that the server reports paid, which is then no longer kept.
 	/// </summary>
 	public static void CheckOrderLeak(OnJALSAVIOPayDelegate callback)
 	{

@@ -58,7 +58,14 @@ public class JALSAVIOManager : MonoBehaviour
 
         BXStatisticsManage.Instance.init(BXChannelManager.Config.gameId, BXChannelManager.Config.channel, string.Empty, true);
         yield return StartCoroutine(SDKInitFinish());
+        JALSAVIOUserManager.Instance.Login(LoginFinish);
 	}
+
+    // The device signs in once the SDK is set up; the pay and gift calls take the signed-in user's uid.
+    void LoginFinish(int type, string desc, BXUserInfo userInf)
+    {
+        Debug.Log("Quatator Login " + type + "|" + desc + (userInf != null ? "|uid:" + userInf.uid : string.Empty));
+    }
 
     void DelayGetCyberInfoData()
     {

@@ -89,6 +89,7 @@ public class JALSAVIOPayManager : MonoBehaviour
 
         if (!param.ContainsKey(productIds_key))
         {
+            _state = JALSAVIOState.normal;
             _restorePurchase(0, null, "回调未找到 productIds");
             return;
         }
@@ -96,17 +97,22 @@ public class JALSAVIOPayManager : MonoBehaviour
         List<string> idsList = JsonMapper.ToObject<List<string>>(productIds);
 
         List<string> resultList = new List<string>();
-        foreach(string key in payConfig.Config.items.Keys){
-            BXPayItemData data = payConfig.Config.items[key];
-            string payId = data.payId;
-            foreach (string id in idsList)
-            {
-                if (payId.Equals(id))
+        // Without the pay config no channel product maps to an item.
+        if (payConfig.Config != null)
+        {
+            foreach(string key in payConfig.Config.items.Keys){
+                BXPayItemData data = payConfig.Config.items[key];
+                string payId = data.payId;
+                foreach (string id in idsList)
                 {
-                    resultList.Add(key);
+                    if (payId.Equals(id))
+                    {
+                        resultList.Add(key);
+                    }
                 }
             }
         }
+        _state = JALSAVIOState.normal;
         _restorePurchase(1, resultList, string.Empty);
 	}
 
@@ -392,6 +398,8 @@ public class JALSAVIOPayManager : MonoBehaviour
                     Debug.LogError("AndroidCheckOrderLeak: order query failed " + allData[index].order);
                     return;
                 }
+                // A paid order is granted once: it is no longer kept.
+                AndroidRemoveOrderData(allData[index].payName);
                 _callback = callback;
                 PaySuccessCallback(allData[index].payName, string.Empty);
             });

@@ -128,7 +128,9 @@ public class PayManager : SingletonManagerBase<PayManager>
             PayFinish(payId, _finish);
             return;
         }
-        JALSAVIO.PayItem(OnJALSAVIOPayDelegate, JALSAVIO.GetUserInf().uid, payId, null, 0);
+        // Without a signed-in user the SDK pays as it does offline.
+        BXUserInfo user = JALSAVIO.GetUserInf();
+        JALSAVIO.PayItem(OnJALSAVIOPayDelegate, user != null ? user.uid : JALSAVIOPayManager.NotNetwork, payId, null, 0);
     }
 
 

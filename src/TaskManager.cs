@@ -344,7 +344,7 @@ public class TaskManager : SingletonManagerBase<TaskManager>
         if (isFinish)
         {
             _curTask.stask.taskState = 2;
-            // dayCount counts finished tasks and picks the reward row shown by GetTaskUIData.
+            // dayCount moves to the next day, and the reward row of the finished one is dayCount - 1.
             _curTask.stask.dayCount++;
             if (isPushUI)
             {
@@ -378,15 +378,15 @@ public class TaskManager : SingletonManagerBase<TaskManager>
         uiTask.taskName = _curTask.inf.name;
 
         // A finished task has already been counted, so one is taken back to show the reward for
-        // today's task.
-        int dayCount = _curTask.stask.dayCount;
+        // today's task; day is 0 for the first day.
+        int day = _curTask.stask.dayCount - 1;
         if (_curTask.stask.taskState == 2)
-            dayCount--;
-        // E.g. dayCount 3, showCount 10 gives index 2; at dayCount 10 it gives -1.
-        uiTask.awardIndex = dayCount % showCount - 1;
+            day--;
+        // E.g. day 2, showCount 5 gives index 2 of the first page; day 5 gives index 0 of the second.
+        uiTask.awardIndex = day % showCount;
 
         //(当前完成的次数/ 显示个数)*显示个数 === 隐藏的完成次数
-        int i = dayCount / showCount;
+        int i = day / showCount;
         for (int k = 0; k < showCount; k++)
         {
             int cardId = i * showCount + (k + 1);

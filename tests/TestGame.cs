@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -11,9 +13,23 @@ public static class TestGame
 	public static void Reset()
 	{
 		EngineLoop.Reset();
+		ResetStatics();
 		Time.timeScale = 1f;
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Path.GetRandomFileName());
 		BXSaveUtil.PACKAGE_RESOURCE_SOURCE_PATH = Application.persistentDataPath + "/rms/";
+	}
+
+	// A new start is a new process on a phone: the game's static fields go back to their first values.
+	static void ResetStatics()
+	{
+		foreach (Type type in typeof(GameStart).Assembly.GetTypes())
+		{
+			if (type.ContainsGenericParameters) continue;
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				if (!field.IsLiteral && !field.IsInitOnly)
+					field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+			if (type.TypeInitializer != null) type.TypeInitializer.Invoke(null, null);
+		}
 	}
 
 	// Starts the game as the host does, on a new engine state and save folder.

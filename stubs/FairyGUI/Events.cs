@@ -40,6 +40,7 @@ namespace FairyGUI
 		public void Set(EventCallback1 callback) { Clear(); Add(callback); }
 		public void Set(EventCallback0 callback) { Clear(); Add(callback); }
 		public void Clear() { callbacks.Clear(); }
+		public bool isEmpty { get { return callbacks.Count == 0; } }
 
 		void AddDelegate(Delegate callback)
 		{

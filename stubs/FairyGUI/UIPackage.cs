@@ -15,8 +15,9 @@ namespace FairyGUI
 	 * A package is the text asset at the path given to AddPackage (src/Resources/UI/<name>.txt), one entry a line,
 	 * '#' starts a comment:
 	 *   package <name> <id>                                   the package; <id> is the 8 characters after ui:// in its URLs
-	 *   item <itemId> <itemName> <GComponent|GButton|GList|GProgressBar>
-	 *                                                         a component item, URL ui://<id><itemId>; the lines below are its
+	 *   item <itemId> <itemName> <GComponent|GButton|GList|GProgressBar> [<width> <height>]
+	 *                                                         a component item, URL ui://<id><itemId>, with its size where the
+	 *                                                         code reads it; the lines below are its
 	 *   child <type> <name> [<itemType> <count>]              children in editor order; <type> is a FairyGUI type (GButton,
 	 *                                                         GTextField, GLoader, ...) or the URL of a component item; a GList
 	 *                                                         child may name its item (type or URL, its defaultItem when a URL)
@@ -32,6 +33,7 @@ namespace FairyGUI
 		{
 			public UIPackage owner;
 			public string id, name, type;
+			public float width, height;
 			public readonly List<ChildDesc> children = new List<ChildDesc>();
 			public readonly List<KeyValuePair<string, int>> controllers = new List<KeyValuePair<string, int>>();
 			public readonly List<KeyValuePair<string, float>> transitions = new List<KeyValuePair<string, float>>();
@@ -78,9 +80,10 @@ namespace FairyGUI
 				if (line.Length == 0 || line[0] == '#') continue;
 				string[] f = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
 				if (f[0] == "package" && f.Length == 3) { pkg.name = f[1]; pkg.id = f[2]; }
-				else if (f[0] == "item" && f.Length == 4)
+				else if (f[0] == "item" && (f.Length == 4 || f.Length == 6))
 				{
 					item = new Item { owner = pkg, id = f[1], name = f[2], type = f[3] };
+					if (f.Length == 6) { item.width = float.Parse(f[4], CultureInfo.InvariantCulture); item.height = float.Parse(f[5], CultureInfo.InvariantCulture); }
 					pkg.itemsById[item.id] = item;
 					pkg.itemsByName[item.name] = item;
 				}
@@ -156,6 +159,7 @@ namespace FairyGUI
 		{
 			GObject obj = UIObjectFactory.NewObject("ui://" + item.owner.id + item.id) ?? Create(item.type);
 			obj.name = item.name;
+			obj.SetSize(item.width, item.height);
 			var com = obj as GComponent;
 			if (com != null)
 			{

@@ -91,7 +91,16 @@ namespace FairyGUI
 		public EventListener onScroll { get { return _onScroll ?? (_onScroll = new EventListener(owner, "onScroll")); } }
 		public EventListener onScrollEnd { get { return _onScrollEnd ?? (_onScrollEnd = new EventListener(owner, "onScrollEnd")); } }
 
-		public void SetPosX(float value, bool ani) { posX = value; onScroll.Call(); onScrollEnd.Call(); }
+		// An animated scroll ends a moment later (once, after the last of several); otherwise at once.
+		public void SetPosX(float value, bool ani)
+		{
+			posX = value;
+			onScroll.Call();
+			if (!ani) onScrollEnd.Call();
+			else (tween ?? (tween = new Transition(null, "scroll", 0.3f))).Play(() => onScrollEnd.Call());
+		}
+
+		Transition tween;
 	}
 
 	public class GList : GComponent
@@ -151,14 +160,19 @@ namespace FairyGUI
 			}
 		}
 
-		public void SetVirtualAndLoop() { }
+		bool loop;
+
+		// A looping list repeats its items without end, so a scroll position past either end shows them again.
+		public void SetVirtualAndLoop() { loop = true; }
 
 		float ItemSpan { get { return numChildren == 0 ? 0f : GetChildAt(0).width; } }
 
 		public int GetFirstChildInView()
 		{
 			float span = ItemSpan;
-			return span <= 0f ? 0 : Math.Max(0, Math.Min(numChildren - 1, (int)Math.Round(scrollPane.posX / span)));
+			if (span <= 0f) return 0;
+			int index = (int)Math.Round(scrollPane.posX / span);
+			return loop ? (index % numChildren + numChildren) % numChildren : Math.Max(0, Math.Min(numChildren - 1, index));
 		}
 
 		public void ScrollToView(int index) { ScrollToView(index, false, false); }

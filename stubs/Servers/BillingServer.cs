@@ -14,6 +14,11 @@ namespace Servers
 			lock (paid) paid.Add(itemOrOrder);
 		}
 
+		internal static bool IsPaid(string itemOrOrder)
+		{
+			lock (paid) return paid.Contains(itemOrOrder);
+		}
+
 		// Query gameId, channelId, imei, method, itemId, price, itemTime[, orderParam]; answers {"gd_order_no","return_code","return_message"}:
 		// code "0" and a new order for a paid item, else code "1", unpaid.
 		internal static byte[] Order(Dictionary<string, string> query, byte[] body)

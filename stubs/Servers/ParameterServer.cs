@@ -5,8 +5,13 @@ namespace Servers
 {
 	public static class ParameterServer
 	{
-		// Ads are switched off, since no ad network can be had here (ADManager then answers that no ad is ready).
-		static readonly Dictionary<string, string> parameters = new Dictionary<string, string> { { "AD_ALL_SWITCH", "0" } };
+		// Ads are on (the SDK's stand-in plays them), with the reward videos' switches, a day's videos for the one ad network and
+		// no common wait between two videos (each ad keeps its own).
+		static readonly Dictionary<string, string> parameters = new Dictionary<string, string>
+		{
+			{ "AD_ALL_SWITCH", "1" }, { "AD_COUNT_OPPO", "20" }, { "AD_GLOBAL_CD_TIME", "0" }, { "AD_HERO_UPGRADE_SWITCH", "1" },
+			{ "AD_HOME_UPGRADE_SWITCH", "1" }, { "AD_DOUBLE_REWARD_SWITCH", "1" }, { "AD_GAME_REVIVE_SWITCH", "1" },
+		};
 
 		public static void Set(string key, string value)
 		{

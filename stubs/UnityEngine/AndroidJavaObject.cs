@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine.AndroidJavaObject: the Android runtime is absent, so calls are logged and answer defaults.
+// Stand-in for UnityEngine.AndroidJavaObject: the Android runtime is absent, so calls are logged and answer defaults (the maker's SDK calls go to its stand-in).
 using System;
 
 namespace UnityEngine
@@ -10,7 +10,12 @@ namespace UnityEngine
 		public AndroidJavaObject(string className, params object[] args) { this.className = className; }
 
 		public void Call(string methodName, params object[] args) { Log("Call", methodName, args); }
-		public void CallStatic(string methodName, params object[] args) { Log("CallStatic", methodName, args); }
+		public void CallStatic(string methodName, params object[] args)
+		{
+			Log("CallStatic", methodName, args);
+			// The maker's SDK, which the activity hands these calls to, has a stand-in.
+			if (methodName == "notifySdkUnified") Servers.ChannelSdk.Notify((string)args[0]);
+		}
 
 		// A Java object field stands for an object of its own, whose calls are logged too.
 		public T GetStatic<T>(string fieldName)

@@ -40,6 +40,7 @@ namespace UnityEngine
 			{
 				Time.fixedStepTime += Time.fixedDeltaTime;
 				SendAll("FixedUpdate");
+				Physics.Simulate();
 				Coroutine.Run(Coroutine.Phase.Fixed);
 			}
 			Time.inFixedStep = false;

@@ -1,9 +1,43 @@
-// Stand-in for UnityEngine.Physics: casts tested against the world boxes of the enabled colliders.
+// Stand-in for UnityEngine.Physics: casts tested against the world boxes of the enabled colliders, and the trigger
+// contacts of each physics step.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public static class Physics
 	{
 		static readonly int[] ignored = new int[32];
+		static HashSet<KeyValuePair<Collider, Collider>> touching = new HashSet<KeyValuePair<Collider, Collider>>();
+
+		// The physics step after FixedUpdate: a trigger collider that comes to overlap a character controller (the
+		// only body here that physics moves) sends OnTriggerEnter to the scripts of both objects, once per contact.
+		internal static void Simulate()
+		{
+			var now = new HashSet<KeyValuePair<Collider, Collider>>();
+			Collider[] all = Object.FindObjectsOfType<Collider>();
+			foreach (Collider body in all)
+			{
+				if (!(body is CharacterController) || !body.enabled) continue;
+				foreach (Collider c in all)
+				{
+					if (!c.isTrigger || !c.enabled || body.destroyed || !body.bounds.Intersects(c.bounds)
+						|| GetIgnoreLayerCollision(body.gameObject.layer, c.gameObject.layer)) continue;
+					var pair = new KeyValuePair<Collider, Collider>(body, c);
+					now.Add(pair);
+					if (touching.Contains(pair)) continue;
+					Send(c.gameObject, "OnTriggerEnter", body);
+					Send(body.gameObject, "OnTriggerEnter", c);
+				}
+			}
+			touching = now;
+		}
+
+		// A physics message goes to every script of the object, enabled or not, as in Unity.
+		internal static void Send(GameObject target, string message, object arg)
+		{
+			foreach (MonoBehaviour b in target.GetComponents<MonoBehaviour>())
+				if (!b.destroyed) b.Send(message, arg);
+		}
 
 		public static void IgnoreLayerCollision(int layer1, int layer2) { IgnoreLayerCollision(layer1, layer2, true); }
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)

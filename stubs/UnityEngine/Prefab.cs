@@ -1,4 +1,4 @@
-// Stand-in for Unity's prefab assets and Instantiate: reads <path>.prefab descriptions and clones object trees.
+// Stand-in for Unity's prefab assets and Instantiate: reads <path>.prefab and <path>.asset descriptions and clones object trees.
 //
 // A .prefab file is an indented tree (a line belongs to the nearest less indented line above it); blank lines and
 // lines starting with '#' are skipped:
@@ -14,6 +14,14 @@
 // and rects as comma-separated numbers (optionally in parentheses), lists and arrays as [item, item, ...], and
 // references to objects of the same prefab by their path from the root ("." is the root, "Offset/Model" a
 // descendant); a field of a component type gets that object's component of the field's type.
+//
+// A <path>.asset file describes a ScriptableObject asset and the objects that it holds (Unity's sub-assets) the same
+// way: lines "Asset <type> <name>" at the left, the first being the asset that Resources.Load returns, each followed by
+// its indented field lines; a reference names another object of the file.
+//   Asset UWGraph UW_HomeUI
+//     panel = [HomeUI, Btn_kaishi]
+//   Asset UWButton Btn_kaishi
+//     parent = HomeUI
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -79,21 +87,55 @@ namespace UnityEngine
 			return root;
 		}
 
+		// The asset is shared by every Load of it, as Unity shares a loaded asset.
+		internal static Object ReadAsset(string file)
+		{
+			string[] lines = File.ReadAllLines(file, Encoding.UTF8);
+			var named = new Dictionary<string, Object>();
+			var assignments = new List<Action>();
+			Object first = null, current = null;
+			for (int n = 0; n < lines.Length; n++)
+			{
+				string line = lines[n].Trim(), where = file + ":" + (n + 1);
+				if (line.Length == 0 || line.StartsWith("#")) continue;
+				string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				if (words[0] == "Asset")
+				{
+					Type type = words.Length == 3 ? FindType(words[1], typeof(ScriptableObject)) : null;
+					if (type == null) throw Error(where, "expected 'Asset <ScriptableObject type> <name>'");
+					current = (Object)Activator.CreateInstance(type, true);
+					current.name = words[2];
+					named[words[2]] = current;
+					if (first == null) first = current;
+					continue;
+				}
+				int eq = line.IndexOf('=');
+				if (eq < 0 || current == null) throw Error(where, "expected 'name = value' under an Asset line");
+				object target = current;
+				string key = line.Substring(0, eq).Trim(), value = line.Substring(eq + 1).Trim();
+				assignments.Add(() => Assign(target, key, value, null, where, named));
+			}
+			if (first == null) throw Error(file, "no Asset");
+			foreach (Action assign in assignments) assign();
+			return first;
+		}
+
 		static Exception Error(string where, string message) { return new FormatException(where + ": " + message); }
 
-		static Type FindType(string name)
+		static Type FindType(string name, Type kind = null)
 		{
+			kind = kind ?? typeof(Component);
 			Type found;
-			if (types.TryGetValue(name, out found)) return found;
+			if (types.TryGetValue(kind.Name + ":" + name, out found)) return found;
 			foreach (Assembly assembly in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				Type[] all;
 				try { all = assembly.GetTypes(); }
 				catch (ReflectionTypeLoadException e) { all = e.Types; }
 				foreach (Type t in all)
-					if (t != null && (t.FullName == name || t.Name == name) && typeof(Component).IsAssignableFrom(t) && (found == null || t.FullName == name)) found = t;
+					if (t != null && (t.FullName == name || t.Name == name) && kind.IsAssignableFrom(t) && (found == null || t.FullName == name)) found = t;
 			}
-			return types[name] = found;
+			return types[kind.Name + ":" + name] = found;
 		}
 
 		static FieldInfo FindField(Type type, string name)
@@ -106,7 +148,7 @@ namespace UnityEngine
 			return null;
 		}
 
-		static void Assign(object target, string key, string value, GameObject root, string where)
+		static void Assign(object target, string key, string value, GameObject root, string where, Dictionary<string, Object> named = null)
 		{
 			var go = target as GameObject;
 			if (go != null && key == "active") { go.active = bool.Parse(value); return; }
@@ -117,12 +159,13 @@ namespace UnityEngine
 				target = go.transform;
 				p = typeof(Transform).GetProperty(key, BindingFlags.Instance | BindingFlags.Public);
 			}
-			if (f != null) f.SetValue(target, Parse(value, f.FieldType, root, where));
-			else if (p != null && p.CanWrite) p.SetValue(target, Parse(value, p.PropertyType, root, where), null);
+			if (f != null) f.SetValue(target, Parse(value, f.FieldType, root, where, named));
+			else if (p != null && p.CanWrite) p.SetValue(target, Parse(value, p.PropertyType, root, where, named), null);
 			else throw Error(where, target.GetType().Name + " has no member " + key);
 		}
 
-		static object Parse(string text, Type type, GameObject root, string where)
+		// References go to the objects of the same prefab (root) or, for an asset, to its named objects.
+		static object Parse(string text, Type type, GameObject root, string where, Dictionary<string, Object> named = null)
 		{
 			if (text == "null") return null;
 			try
@@ -132,11 +175,17 @@ namespace UnityEngine
 					if (!text.StartsWith("[") || !text.EndsWith("]")) throw Error(where, "a list is written [a, b, ...]");
 					Type item = type.IsArray ? type.GetElementType() : type.GetGenericArguments()[0];
 					var list = (IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(item));
-					foreach (string part in Split(text.Substring(1, text.Length - 2))) list.Add(Parse(part, item, root, where));
+					foreach (string part in Split(text.Substring(1, text.Length - 2))) list.Add(Parse(part, item, root, where, named));
 					if (!type.IsArray) return list;
 					Array array = Array.CreateInstance(item, list.Count);
 					list.CopyTo(array, 0);
 					return array;
+				}
+				if (typeof(Object).IsAssignableFrom(type) && named != null)
+				{
+					Object o;
+					if (!named.TryGetValue(text, out o) || !type.IsInstanceOfType(o)) throw Error(where, "no " + type.Name + " " + text + " in this asset");
+					return o;
 				}
 				if (typeof(Object).IsAssignableFrom(type))
 				{

@@ -27,17 +27,20 @@ namespace UnityEngine
 		public static Object Load(string path) { return Load(path, typeof(Object)); }
 		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
-		// <path>.prefab gives a GameObject (or a component of its root); any other <path>.* gives a TextAsset.
+		// <path>.prefab gives a GameObject (or a component of its root), <path>.asset a ScriptableObject; any other <path>.*
+		// gives a TextAsset.
 		public static Object Load(string path, Type type)
 		{
 			string full = Path.Combine(Root, path);
 			bool wantsPrefab = type == typeof(Object) || type == typeof(GameObject) || typeof(Component).IsAssignableFrom(type);
-			string key = (wantsPrefab && File.Exists(full + ".prefab") ? "prefab:" : "text:") + full;
+			bool wantsAsset = typeof(ScriptableObject).IsAssignableFrom(type) && File.Exists(full + ".asset");
+			string key = (wantsPrefab && File.Exists(full + ".prefab") ? "prefab:" : wantsAsset ? "asset:" : "text:") + full;
 			Object asset;
 			if (!cache.TryGetValue(key, out asset) || !asset)
 			{
 				asset = null;
 				if (key.StartsWith("prefab:")) asset = Prefab.Read(full + ".prefab");
+				else if (wantsAsset) asset = Prefab.ReadAsset(full + ".asset");
 				else if (type.IsAssignableFrom(typeof(TextAsset)) && Directory.Exists(Path.GetDirectoryName(full)))
 					foreach (string file in Directory.GetFiles(Path.GetDirectoryName(full), Path.GetFileName(full) + ".*"))
 						if (Path.GetFileNameWithoutExtension(file) == Path.GetFileName(full) && !file.EndsWith(".prefab"))
