@@ -525,10 +525,11 @@ public class FUIWindow_GameUIVO : FUIWindowBase
             _tempScore = score;
 
             SingletonManagerBase<TaskManager>.GetInstance().CoverTaskPlan(TaskType.traveled, distance);
+            // The label shows CurGameScore before this frame's increment is added, so the display
+            // lags one change behind the running total.
+            _fui.m_BJ_defen.SetScore(SingletonManagerBase<GameManager>.GetInstance().CurGameScore);
 
             SingletonManagerBase<GameManager>.GetInstance().CurGameScore += subNumber ;
-
-            _fui.m_BJ_defen.SetScore(SingletonManagerBase<GameManager>.GetInstance().CurGameScore);
 
             // Positive while the high score is still ahead and negative once it is passed.
             // Example: high 12000, score 11500 gives 500.
