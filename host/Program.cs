@@ -109,8 +109,8 @@ public static class Program
 				foreach (GObject d in Visible(child)) yield return d;
 	}
 
-	// A button, or another object that listens to clicks (a list row).
-	static bool Tappable(GObject o) { return o is GButton || o is GComponent && !o.onClick.isEmpty; }
+	// A button, or another object that listens to clicks (a list row, a bare hit area).
+	static bool Tappable(GObject o) { return o is GButton || (o is GComponent || o is GGraph) && !o.onClick.isEmpty; }
 
 	// As the stage delivers a tap: onClick on the button, then bubbling up through its parents.
 	static void Tap(string name, int index)
@@ -160,7 +160,7 @@ public static class Program
 				GButton b = o as GButton;
 				if (b != null) output.WriteLine("  [" + b.name + "]" + (string.IsNullOrEmpty(b.title) ? "" : " " + Flat(b.title)));
 				// A tappable row shows its name and the named images that it shows (a check mark).
-				else if (Tappable(o)) output.WriteLine("  [" + o.name + "]" + string.Concat(((GComponent)o).GetChildren()
+				else if (Tappable(o)) output.WriteLine("  [" + o.name + "]" + string.Concat((o is GComponent ? ((GComponent)o).GetChildren() : new GObject[0])
 					.Where(i => i is GImage && i.visible && !System.Text.RegularExpressions.Regex.IsMatch(i.name, "^n[0-9]+$")).Select(i => " " + i.name)));
 				else if (o is GTextField && !string.IsNullOrEmpty(o.text) && !(o.name == "title" && o.parent is GButton))
 					output.WriteLine("  " + o.name + ": " + Flat(o.text));
