@@ -1,0 +1,253 @@
+using System.Collections.Generic;
+using System.Text;
+using System.Threading;
+using Servers;
+using UnityEngine;
+using Xunit;
+
+[Collection("Engine")]
+public class OfferTests
+{
+	static UserDataManager Data { get { return UserDataManager.GetInstance(); } }
+
+	// What the host prints after these commands, with plain line ends.
+	static string Do(params string[] lines)
+	{
+		StringBuilder printed = new StringBuilder();
+		foreach (string line in lines) printed.Append(Program.Command(line));
+		return printed.ToString().Replace("\r", "");
+	}
+
+	// Runs frames until the host prints the text; the stand-in servers answer on their own thread, in real time.
+	static string Until(string text)
+	{
+		return Until(printed => printed.Contains(text), text);
+	}
+
+	static string Until(System.Func<string, bool> done, string what = "the condition")
+	{
+		for (System.Diagnostics.Stopwatch waited = System.Diagnostics.Stopwatch.StartNew(); waited.Elapsed.TotalSeconds < 20; Thread.Sleep(2))
+		{
+			string printed = Do("frames 1");
+			if (done(printed)) return printed;
+		}
+		throw new Xunit.Sdk.XunitException("never printed: " + what);
+	}
+
+	static void ToHome()
+	{
+		TestGame.Start();
+		Until("广告总开关");
+		Until("interface: Home");
+		Do("frames 10");
+	}
+
+	// The game quits and starts again on the same save.
+	static void Restart()
+	{
+		string save = Application.persistentDataPath;
+		EngineLoop.Quit();
+		TestGame.Reset();
+		Program.Start(save);
+		Until("广告总开关");
+		Until("interface: Home");
+		Do("frames 10");
+	}
+
+	// The tutorial's last step, as a save that went through it holds.
+	static void EndTutorial()
+	{
+		Data.GetTeach().teachType = (int)TeachId.Finish;
+		TeachManager.GetInstance().Init();
+		Do("frames 1");
+	}
+
+	[Fact]
+	public void SettingRowsToggleAndStayAfterARestartAndItsButtonsOpenHelpAndGiftCode()
+	{
+		ToHome();
+		Do("tap Btn_shezhi", "frames 15", "tap Btn_Setting 0", "tap Btn_Setting 2");
+		Restart();
+
+		string rows = Do("tap Btn_shezhi", "frames 15");
+		Assert.Contains("[Btn_Setting]\n  title: 音乐\n  [Btn_Setting] duihao\n  title: 音效\n  [Btn_Setting] duihao\n  title: 高画质体验", rows);
+		Assert.False(Constant.IsBGMOn);
+		Assert.Contains("Text_1: " + PropertyManager.GetInstance().GetPrototypeValue<GameInfoStringPO>((int)GameInfoStringId.help).content,
+			Do("tap Btn_bangzhuxinxi", "frames 10"));
+		Do("tap Btn_guanbi", "frames 10");
+		Assert.Contains("Text: " + PropertyManager.GetInstance().GetPrototypeValue<GameInfoStringPO>((int)GameInfoStringId.kfs).title,
+			Do("tap Btn_kaifashang", "frames 10"));
+		Do("tap Btn_guanbi", "frames 10", "tap Btn_DuiHuan");
+		string code = Do("frames 10");
+		Assert.Contains("popup CodeUI", code);
+		Assert.DoesNotContain("popup GameSettingUI", code);
+	}
+
+	[Fact]
+	public void GiftCodeCreditsWhatTheServerGrantsAndShowsWhyItRefuses()
+	{
+		GiftCodeServer.Add("OFFERS-1", "开服礼包", 5, 1, 300, 2, 20, 1, 200);
+		ToHome();
+		long gold = Data.GetCurrency(Currency.Gold), diamonds = Data.GetCurrency(Currency.Diamond);
+		Do("tap Btn_shezhi", "frames 15", "tap Btn_DuiHuan", "frames 10");
+		Assert.Contains("popup WaitUI", Do("type Input OFFERS-1", "tap Btn_exchange"));
+		string tips = Until("popup RewardTips");
+		Assert.Contains("desc: 开服礼包\n  [BJ_icon_4]\n  Text_shu: x 500\n  [BJ_icon_4]\n  Text_shu: x 20", tips);
+		Assert.DoesNotContain("popup WaitUI", tips);
+		Assert.Equal(new[] { gold + 500, diamonds + 20 }, new[] { Data.GetCurrency(Currency.Gold), Data.GetCurrency(Currency.Diamond) });
+
+		Do("tap Btn_guanbi", "frames 10", "tap Btn_shezhi", "frames 15", "tap Btn_DuiHuan", "frames 10", "type Input OFFERS-1", "tap Btn_exchange");
+		Until("Text: 该用户已使用过该批次激活码!");
+		Do("tap Btn_enter", "frames 10", "type Input", "tap Btn_exchange");
+		Until("请求参数错误");
+		Assert.Equal(gold + 500, Data.GetCurrency(Currency.Gold));
+	}
+
+	[Fact]
+	public void PurchaseEndsUnpaidAndGrantsThePackOnceOnlyWhenBillingSaysPaid()
+	{
+		ToHome();
+		long fireworks = Data.GetCurrency(Currency.Firecracker);
+		Do("tap Btn_goumaijuese", "frames 15");
+		Assert.Contains("popup WaitUI", Do("tap Btn_dakai"));
+		// The SDK's item table is one of its hidden config files, so it orders nothing.
+		Until("Text: 配置文件错误!");
+
+		// With the items that file would hold, the purchase goes to the billing stand-in.
+		JALSAVIOPayManager.Instance.PayConfig.Config = new BXGamePayConfig { items = new Dictionary<string, BXPayItemData> {
+			{ "PAY_ID_7", new BXPayItemData { payId = "PAY_ID_7", custom = new Dictionary<string, string> { { "price", "18" } } } } } };
+		Do("tap Btn_enter", "frames 15", "tap Btn_dakai");
+		Until("未支付");
+		Assert.Equal(fireworks, Data.GetCurrency(Currency.Firecracker));
+		Assert.True(Data.GetPlayer(2002).isLock);
+
+		BillingServer.SetPaid("PAY_ID_7");
+		Do("tap Btn_enter", "frames 15", "tap Btn_dakai");
+		Assert.Contains("Text_shu: x 60", Until("popup RewardTips"));
+		Do("frames 60");
+		Assert.Equal(fireworks + 60, Data.GetCurrency(Currency.Firecracker));
+		Assert.False(Data.GetPlayer(2002).isLock);
+	}
+
+	[Fact]
+	public void AdOfferedAfterATradeIsRefusedGrantsItsRewardWhenWatched()
+	{
+		ToHome();
+		// The trade prompt of a home upgrade that lacks gold; no ad offers a free upgrade while the tutorial runs.
+		Do("tap Btn_qianghua", "frames 30", "tap Btn_buidl 0", "frames 15");
+		EndTutorial();
+		Do("tap Btn_huobi", "frames 15", "tap Btn_guanbi");
+		Until("popup JiangLi");
+		long before = Data.GetCurrency(Currency.Firecracker);
+		Do("tap Btn_guankashipin");
+		string tips = Until("popup RewardTips");
+		long got = Data.GetCurrency(Currency.Firecracker) - before;
+		RandomAwardInfPO table = PropertyManager.GetInstance().GetPrototypeValue<RandomAwardInfPO>((int)Currency.Firecracker);
+		Assert.InRange(got, table.min, table.max);
+		Assert.Contains("Text_shu: x " + got, tips);
+	}
+
+	[Fact]
+	public void TradePromptTradesOnlyWithEnoughAndRewardTipsRunsItsHandlerOnce()
+	{
+		ToHome();
+		Do("tap Btn_qianghua", "frames 30", "tap Btn_buidl 0", "frames 15");
+		Assert.Contains("popup juesekubao", Do("tap Btn_huobi", "frames 15"));
+		Do("tap Btn_guanbi", "frames 15");
+
+		Data.AddCurrency(Currency.Firecracker, 10);
+		Data.AddCurrency(Currency.Gold, 50);
+		long fireworks = Data.GetCurrency(Currency.Firecracker);
+		Assert.DoesNotContain("popup Tishiwenzi", Do("tap Btn_huobi", "frames 15"));
+		// The whole gold balance and the asked 200 / (60 - 1) fireworks go.
+		Assert.Equal(new long[] { 0, fireworks - 3 }, new[] { Data.GetCurrency(Currency.Gold), Data.GetCurrency(Currency.Firecracker) });
+
+		int ran = 0;
+		((FUIWindow_RewardTipsVO)FUIPopupManager.GetInstance().ShowPopup(FUIWindowId.RewardTips)).Initialize(1, 100, "", () => ran++);
+		Assert.Contains("Text_shu: x 100", Do("frames 10"));
+		Do("tap Btn_guanbi", "frames 10");
+		Assert.Equal(1, ran);
+	}
+
+	[Fact]
+	public void EachButtonOfTheFootballBonusShootsAndItsPrizeIsGranted()
+	{
+		// A save that has the seaside, whose run opens with three football passes.
+		ToHome();
+		EndTutorial();
+		Data.GetHome(2).isLock = false;
+		Data.GetUser().selectHomeId = 2;
+		Data.Save(false);
+		Restart();
+
+		// Lane 0 at each shot: the middle prize of GoalAwardInfoPO 86, award 5 (5 diamonds).
+		long diamonds = Data.GetCurrency(Currency.Diamond);
+		Do("tap Btn_kaishi");
+		foreach (string button in new[] { "BalllReward1", "BalllReward2", "BalllReward3" })
+		{
+			Until("popup FootballReward");
+			Assert.DoesNotContain("popup FootballReward", Do("tap " + button, "frames 10"));
+			diamonds += 5;
+			Until(p => Data.GetCurrency(Currency.Diamond) == diamonds);
+		}
+	}
+
+	// The tutorial's run stops at each marker (time stands still) until the taught swipe; then it runs into the end.
+	static string TutorialRun()
+	{
+		Do("tap Btn_kaishi");
+		foreach (string swipe in new[] { "left", "right", "up", "down" })
+		{
+			Until(p => Time.timeScale == 0f, "marker");
+			Do("swipe " + swipe, "frames 2");
+		}
+		return Until("interface: Result");
+	}
+
+	[Fact]
+	public void TutorialStepsShowInOrderAreSavedAndAreSkippedOnceDone()
+	{
+		ToHome();
+		STeach teach = Data.GetTeach();
+		Assert.Contains("Umeng.Event(Teach_running_finish", TutorialRun() + Do("frames 5"));
+		Assert.Equal(TeachId.InHomeUpgrade, (TeachId)teach.teachType);
+
+		Do("tap Btn_qianghua");
+		Until("[Btn_teach_sc_xiaohao]");
+		Assert.Contains("Umeng.Event(Teach_homeUpgrade_finish", Do("tap Btn_teach_sc_xiaohao"));
+		Assert.Equal(TeachId.UpgradeSc_Finish, (TeachId)teach.teachType);
+
+		Do("tap Btn_guanbi");
+		Until("interface: Home");
+		Do("frames 10", "tap Btn_kaishi");
+		Until("interface: Result");
+		Assert.Contains("Umeng.Event(Teach_open_egg", Do("frames 5"));
+		Assert.Equal(TeachId.InTreasureBox, (TeachId)teach.teachType);
+
+		Do("tap Btn_baoxianxiang", "frames 30");
+		Assert.Contains("Umeng.Event(Teach_open_freeEgg", Do("tap Btn_jihuo", "frames 30"));
+		Do("tap Btn_mianfei", "frames 60");
+		Assert.Equal(TeachId.TreasureBuyOpen, (TeachId)teach.teachType);
+		Do("tap Btn_continue", "frames 10", "tap Btn_continue", "frames 10", "tap Btn_continue", "frames 30", "tap Btn_lijidakai1", "frames 60");
+		Assert.Equal(TeachId.TreasureClickFreeFinish, (TeachId)teach.teachType);
+		Do("tap Btn_continue", "frames 10", "tap Btn_continue", "frames 10", "tap Btn_continue", "frames 30", "tap Btn_guanbi");
+		Assert.Contains("Umeng.Event(Teach_finish", Until("interface: Home") + Do("frames 5"));
+		Assert.Equal(TeachId.Finish, (TeachId)teach.teachType);
+
+		// A later start skips the tutorial: the home's tutorial-only button is gone and ads are no longer held back.
+		Restart();
+		string home = Do("frames 30");
+		Assert.DoesNotContain("[Btn_bisia]", home);
+		Assert.DoesNotContain("teach Not ad", home);
+	}
+
+	[Fact]
+	public void BackOnTheHomeAsksBeforeQuitting()
+	{
+		ToHome();
+		Assert.Contains("popup GameExitUI", Do("key Escape down", "frames 1", "key Escape up", "frames 10"));
+		Assert.DoesNotContain("popup GameExitUI", Do("tap Btn_back", "frames 10"));
+		Do("key Escape down", "frames 1", "key Escape up", "frames 10", "tap Btn_exit", "frames 1");
+		Assert.True(EngineLoop.HasQuit);
+	}
+}
