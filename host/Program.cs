@@ -14,7 +14,7 @@ public static class Program
 	static TextWriter output;
 	static bool listening;
 
-	// Input, one command a line: frames N | tap <button> [n] | type <input> [text] | key <KeyCode> down|up | swipe left|right|up|down |
+	// Input, one command a line: frames N | tap <button> [n] | type <input> [text] | seed N | key <KeyCode> down|up | swipe left|right|up|down |
 	// focus on|off | pause on|off. The save folder is the first argument, else GAME_SAVE_DIR, else "save" beside the exe.
 	static void Main(string[] args)
 	{
@@ -74,6 +74,9 @@ public static class Program
 			case "type":
 				TypeText(w[1], string.Join(" ", w.Skip(2)));
 				break;
+			case "seed":
+				UnityEngine.Random.InitState(int.Parse(w[1]));
+				break;
 			case "key":
 				Input.SetKey((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true), w[2] == "down");
 				break;
@@ -115,6 +118,8 @@ public static class Program
 	// As the stage delivers a tap: onClick on the button, then bubbling up through its parents.
 	static void Tap(string name, int index)
 	{
+		// A tap comes in the next frame, after what the last frame showed has run its Start.
+		EngineLoop.RunStarts();
 		GObject button = Shown().SelectMany(Visible).Where(b => b.name == name && Tappable(b)).Skip(index).FirstOrDefault();
 		if (button == null) throw new ArgumentException("no shown button " + name);
 		for (GObject o = button; o != null; o = o.parent)

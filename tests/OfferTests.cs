@@ -45,10 +45,7 @@ public class OfferTests
 	// The game quits and starts again on the same save.
 	static void Restart()
 	{
-		string save = Application.persistentDataPath;
-		EngineLoop.Quit();
-		TestGame.Reset();
-		Program.Start(save);
+		TestGame.Restart();
 		Until("广告总开关");
 		Until("interface: Home");
 		Do("frames 10");

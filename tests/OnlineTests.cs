@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading;
@@ -35,25 +34,23 @@ public class OnlineTests
 		throw new Xunit.Sdk.XunitException("never happened; printed:\n" + printed);
 	}
 
-	// Starts the game as the host does, on a new save or the given one, and runs it to the home screen, its online parameters
-	// and its sign-in. A new host process starts without the observers of an earlier start, which the SDK's managers keep.
-	static string ToHome(string save = null)
+	// Starts the game as the host does and runs it to the home screen, its online parameters and its sign-in.
+	static string ToHome()
 	{
-		typeof(NotificationCenter).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-		if (save == null) TestGame.Start();
-		else Program.Start(save);
+		TestGame.Start();
+		return AtHome();
+	}
+
+	static string AtHome()
+	{
 		return Until(p => p.Contains("interface: Home") && p.Contains("广告总开关") && p.Contains("Quatator Login")) + Do("frames 10");
 	}
 
-	// The host's input ends (the game quits), and a new host run starts on the same save, a new process having the game's
-	// first-start flags.
+	// The host's input ends (the game quits), and a new host run starts on the same save.
 	static string Restart()
 	{
-		string save = Application.persistentDataPath;
-		EngineLoop.Quit();
-		EngineLoop.Reset();
-		FUIWindow_HomeUIVO.isFirstInHome = Constant.isFirstInGame = true;
-		return ToHome(save);
+		TestGame.Restart();
+		return AtHome();
 	}
 
 	// A key of the remote, pressed and released, and the frames for it to act and for the focus lockout to pass.

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
@@ -24,14 +23,10 @@ public class ProgressionTests
 		Do("frames 62");
 	}
 
-	// The host's input ends and a new host process starts on the same save folder, with the game's statics new.
+	// The host's input ends and a new host process starts on the same save folder.
 	static void Restart()
 	{
-		string save = Application.persistentDataPath;
-		EngineLoop.Quit();
-		EngineLoop.Reset();
-		typeof(TestGame).GetMethod("ResetStatics", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, null);
-		Program.Start(save);
+		TestGame.Restart();
 		Do("frames 62");
 	}
 

@@ -39,6 +39,16 @@ public static class TestGame
 		Program.Start(Application.persistentDataPath);
 	}
 
+	// The host's input ends (the game quits) and a new host run starts on the same save: a new process, new statics.
+	public static void Restart()
+	{
+		string save = Application.persistentDataPath;
+		EngineLoop.Quit();
+		EngineLoop.Reset();
+		ResetStatics();
+		Program.Start(save);
+	}
+
 	public static void Frames(int count, float step)
 	{
 		for (int i = 0; i < count; i++) EngineLoop.Step(step);

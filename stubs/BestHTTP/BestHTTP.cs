@@ -96,7 +96,7 @@ namespace BestHTTP
 		{
 			HTTPManager.EnsureRunner();
 			State = HTTPRequestStates.Queued;
-			ThreadPool.QueueUserWorkItem(_ => Process());
+			new Thread(Process) { IsBackground = true }.Start();
 			return this;
 		}
 

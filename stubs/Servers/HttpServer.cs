@@ -70,7 +70,7 @@ namespace Servers
 				HttpListenerContext context;
 				try { context = listener.GetContext(); }
 				catch (Exception) { return; }
-				ThreadPool.QueueUserWorkItem(_ => Answer(context));
+				new Thread(() => Answer(context)) { IsBackground = true }.Start();
 			}
 		}
 

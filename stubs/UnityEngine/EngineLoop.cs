@@ -53,6 +53,9 @@ namespace UnityEngine
 			if (quitRequested) Quit();
 		}
 
+		// Runs Start on the behaviours that haven't run it, as the next frame begins: a host delivers input after it.
+		public static void RunStarts() { SendAll("Start"); }
+
 		static void SendAll(string message)
 		{
 			foreach (MonoBehaviour b in behaviours.ToArray())
