@@ -64,7 +64,7 @@ public class JALSAVIOManager : MonoBehaviour
     // The device signs in once the SDK is set up; the pay and gift calls take the signed-in user's uid.
     void LoginFinish(int type, string desc, BXUserInfo userInf)
     {
-        Debug.Log("Quatator Login " + type + "|" + desc + (userInf != null ? "|uid:" + userInf.uid : string.Empty));
+        Debug.Log("SDK Login " + type + "|" + desc + (userInf != null ? "|uid:" + userInf.uid : string.Empty));
     }
 
     void DelayGetCyberInfoData()

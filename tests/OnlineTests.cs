@@ -43,7 +43,7 @@ public class OnlineTests
 
 	static string AtHome()
 	{
-		return Until(p => p.Contains("interface: Home") && p.Contains("广告总开关") && p.Contains("Quatator Login")) + Do("frames 10");
+		return Until(p => p.Contains("interface: Home") && p.Contains("广告总开关") && p.Contains("SDK Login")) + Do("frames 10");
 	}
 
 	// The host's input ends (the game quits), and a new host run starts on the same save.
@@ -140,11 +140,11 @@ public class OnlineTests
 		try
 		{
 			string first = ToHome();
-			string uid = Regex.Match(first, @"Quatator Login 1\|注册成功!\|uid:(\d+)").Groups[1].Value;
+			string uid = Regex.Match(first, @"SDK Login 1\|注册成功!\|uid:(\d+)").Groups[1].Value;
 			Assert.NotEqual("", uid);
 			Assert.Equal(uid, JALSAVIO.GetUserInf().uid);
 			Assert.Equal(37, PlayerGiftManager.GetInstance().showGiftChance);
-			Assert.Contains("Quatator Login 1|登录成功|uid:" + uid, Restart());
+			Assert.Contains("SDK Login 1|登录成功|uid:" + uid, Restart());
 		}
 		finally { ParameterServer.Set("ROLE_GIFT_CHANCE", ""); }
 	}
