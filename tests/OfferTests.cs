@@ -1,22 +1,14 @@
 using System.Collections.Generic;
-using System.Text;
 using System.Threading;
 using Servers;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 [Collection("Engine")]
 public class OfferTests
 {
 	static UserDataManager Data { get { return UserDataManager.GetInstance(); } }
-
-	// What the host prints after these commands, with plain line ends.
-	static string Do(params string[] lines)
-	{
-		StringBuilder printed = new StringBuilder();
-		foreach (string line in lines) printed.Append(Program.Command(line));
-		return printed.ToString().Replace("\r", "");
-	}
 
 	// Runs frames until the host prints the text; the stand-in servers answer on their own thread, in real time.
 	static string Until(string text)

@@ -8,18 +8,12 @@ using Servers;
 using Transplantation;
 using UnityEngine;
 using Xunit;
+using static TestGame;
 
 [Collection("Engine")]
 public class OnlineTests
 {
 	static UserDataManager Data { get { return UserDataManager.GetInstance(); } }
-
-	static string Do(params string[] lines)
-	{
-		StringBuilder printed = new StringBuilder();
-		foreach (string line in lines) printed.Append(Program.Command(line));
-		return printed.ToString().Replace("\r", "");
-	}
 
 	// Runs frames until done; the stand-in servers answer on their own threads, in real time.
 	static string Until(Func<string, bool> done)

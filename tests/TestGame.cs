@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Text;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -47,6 +48,14 @@ public static class TestGame
 		EngineLoop.Reset();
 		ResetStatics();
 		Program.Start(save);
+	}
+
+	// What the host prints after these commands, with plain line ends.
+	public static string Do(params string[] lines)
+	{
+		StringBuilder printed = new StringBuilder();
+		foreach (string line in lines) printed.Append(Program.Command(line));
+		return printed.ToString().Replace("\r", "");
 	}
 
 	public static void Frames(int count, float step)
