@@ -16,15 +16,18 @@ public static class Program
 
 	// Input, one command a line: frames N | tap <button> [n] | type <input> [text] | seed N | key <KeyCode> down|up | swipe left|right|up|down |
 	// focus on|off | pause on|off. The save folder is the first argument, else GAME_SAVE_DIR, else "save" beside the exe.
+	// The gift codes that the redeem server holds are read from the file GAME_GIFT_CODES names, else giftcodes.txt beside the exe.
 	static void Main(string[] args)
 	{
 		TextWriter stdout = Console.Out;
 		// What the stand-ins write to the console goes to standard error; the logs come here through the log event.
 		Console.SetOut(Console.Error);
+		AddGiftCodes(Environment.GetEnvironmentVariable("GAME_GIFT_CODES") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "giftcodes.txt"));
 		Start(args.Length > 0 ? args[0]
 			: Environment.GetEnvironmentVariable("GAME_SAVE_DIR") ?? Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "save"));
 		string line;
-		while ((line = Console.In.ReadLine()) != null)
+		// The input ends, or the game quits (Application.Quit).
+		while (!EngineLoop.HasQuit && (line = Console.In.ReadLine()) != null)
 		{
 			stdout.Write(Command(line));
 			stdout.Flush();
@@ -40,12 +43,21 @@ public static class Program
 		BXSaveUtil.PACKAGE_RESOURCE_SOURCE_PATH = Application.persistentDataPath + "/rms/";
 		// The stand-ins of the maker's servers, on this machine; the game's HTTP requests go to them.
 		BestHTTP.HTTPManager.ServerBase = Servers.HttpServer.Start();
-		// The game server that GameSocketClient connects to (GameServer.Ip, GameServer.Port).
-		Servers.GameServer.Start();
 		if (!listening) Application.logMessageReceived += (text, stack, type) => logs.Add(type == LogType.Log ? text : type + ": " + text);
 		listening = true;
 		logs.Clear();
 		new GameObject("GameStart").AddComponent<GameStart>();
+	}
+
+	// One code a line: code | description | uses in all | rewards as type,count,type,count...; # starts a comment.
+	static void AddGiftCodes(string file)
+	{
+		if (!File.Exists(file)) return;
+		foreach (string line in File.ReadAllLines(file).Where(l => l.Trim().Length > 0 && !l.TrimStart().StartsWith("#")))
+		{
+			string[] cells = line.Split('|').Select(c => c.Trim()).ToArray();
+			Servers.GiftCodeServer.Add(cells[0], cells[1], int.Parse(cells[2]), cells[3].Split(',').Select(int.Parse).ToArray());
+		}
 	}
 
 	// Runs one command line and returns what the host prints after it.

@@ -6,7 +6,7 @@ using FairyGUI;
 
 /// <summary>
 /// Bonus shot chooser. Each of the three buttons shoots at a target relative to the player's
-/// current position and closes the chooser.
+/// current position.
 /// </summary>
 public class FUIWindow_FootballRewardVO : FUIWindowBase
 {
@@ -37,21 +37,20 @@ public class FUIWindow_FootballRewardVO : FUIWindowBase
         // All three targets share height 5 and depth 85. They differ only sideways: -4 left, 0
         // middle, +4 right.
         player.ShootAtTheGoal(player.GetPlayerPos() + new Vector3(-4f, 5f, 85f));
-        SingletonManagerBase<FUIPopupManager>.GetInstance().ClosePopup(this);
     }
 
     private void OnMidButtonClick(FUIEventCallBack callback) 
     {
         if (player == null) return;
         player.ShootAtTheGoal(player.GetPlayerPos() +new Vector3(0, 5f, 85f));
-        SingletonManagerBase<FUIPopupManager>.GetInstance().ClosePopup(this);
+
     }
 
     private void OnRightButtonClick(FUIEventCallBack callback) 
     {
         if (player == null) return;
         player.ShootAtTheGoal(player.GetPlayerPos() + new Vector3(4f, 5f, 85f));
-        SingletonManagerBase<FUIPopupManager>.GetInstance().ClosePopup(this);
+
     }
 
     public static FUIWindowBase CreateWindow()

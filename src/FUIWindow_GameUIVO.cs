@@ -105,7 +105,6 @@ public class FUIWindow_GameUIVO : FUIWindowBase
 
         CreatepPropUIPool();
 
-        RegisterSwipeCtrl();
     }
 
     public override void ReAwake()
@@ -801,10 +800,7 @@ public class FUIWindow_GameUIVO : FUIWindowBase
     #region RegisterSwipeCtrl
     private void RegisterSwipeCtrl()
     {
-        SwipeGesture gesture = new SwipeGesture(_fui);
-        gesture.onBegin.Add(OnSwipeBegin);
-        gesture.onMove.Add(OnSwipeMove);
-        gesture.onEnd.Add(OnSwipeEnd);
+
     }
 
     #endregion

@@ -425,7 +425,7 @@ public class FUIWindow_HomeUIVO : FUIWindowBase
 
     protected override void PressBLogic()
     {
-        SingletonManagerBase<FUIPopupManager>.GetInstance().ShowPopup(FUIWindowId.GameExitUI);
+        JALSAVIOManager.NotifyChannelSdk("sdkExit", string.Empty);
     }
     private void AndroidExit(Notification notif){
         UnityEngine.Application.Quit();

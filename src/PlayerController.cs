@@ -791,8 +791,7 @@ public class PlayerController : DynamicBaseGameEntity
 				KeepBall ();
 			} 
 			else if (type == BIEventType.Event_SeeBall) {
-				// The goal comes in sight: the runner chooses where to shoot.
-				SingletonManagerBase<FUIPopupManager>.GetInstance().ShowPopup(FUIWindowId.FootballReward);
+				
 			}
 		else if (type == BIEventType.Event_ShootBall) {
 			Vector3 targetPos = GetPlayerPos();

@@ -159,9 +159,9 @@ public class OfferTests
 	}
 
 	[Fact]
-	public void EachButtonOfTheFootballBonusShootsAndItsPrizeIsGranted()
+	public void TheKeptBallIsShotAtTheGoalAndTheLanesPrizeIsGranted()
 	{
-		// A save that has the seaside, whose run opens with three football passes.
+		// A save that has the seaside, whose run opens with a football pass.
 		ToHome();
 		EndTutorial();
 		Data.GetHome(2).isLock = false;
@@ -169,16 +169,11 @@ public class OfferTests
 		Data.Save(false);
 		Restart();
 
-		// Lane 0 at each shot: the middle prize of GoalAwardInfoPO 86, award 5 (5 diamonds).
+		// The shot leaves from lane 0: the middle prize of GoalAwardInfoPO 86, award 5 (5 diamonds); no chooser opens.
 		long diamonds = Data.GetCurrency(Currency.Diamond);
 		Do("tap Btn_kaishi");
-		foreach (string button in new[] { "BalllReward1", "BalllReward2", "BalllReward3" })
-		{
-			Until("popup FootballReward");
-			Assert.DoesNotContain("popup FootballReward", Do("tap " + button, "frames 10"));
-			diamonds += 5;
-			Until(p => Data.GetCurrency(Currency.Diamond) == diamonds);
-		}
+		Assert.DoesNotContain("popup FootballReward", Until("text_number: +5"));
+		Assert.Equal(diamonds + 5, Data.GetCurrency(Currency.Diamond));
 	}
 
 	// The tutorial's run stops at each marker (time stands still) until the taught swipe; then it runs into the end.
@@ -231,12 +226,10 @@ public class OfferTests
 	}
 
 	[Fact]
-	public void BackOnTheHomeAsksBeforeQuitting()
+	public void BackOnTheHomeQuitsOnceTheSdkConfirmsItsExit()
 	{
 		ToHome();
-		Assert.Contains("popup GameExitUI", Do("key Escape down", "frames 1", "key Escape up", "frames 10"));
-		Assert.DoesNotContain("popup GameExitUI", Do("tap Btn_back", "frames 10"));
-		Do("key Escape down", "frames 1", "key Escape up", "frames 10", "tap Btn_exit", "frames 1");
+		Do("key Escape down", "frames 1", "key Escape up", "frames 10");
 		Assert.True(EngineLoop.HasQuit);
 	}
 }

@@ -237,7 +237,7 @@ public class OnlineTests
 		Until(p => HandlePB101.serverTime != 0);
 		Assert.InRange(HandlePB101.serverTime, now, now + 60000);
 		HandlePB101.serverTime = 0;
-		GameSocketClient.GetInstance().ConnectToServer(GameServer.Ip, GameServer.Port, new GameMessageParse());
+		GameSocketClient.GetInstance().ConnectToServer(GameServer.Ip, GameServer.Start(), new GameMessageParse());
 		Until(p => HandlePB101.serverTime != 0);
 		Assert.InRange(HandlePB101.serverTime, now, now + 60000);
 	}

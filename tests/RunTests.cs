@@ -85,14 +85,14 @@ public class RunTests
 		Program.Command("swipe left");
 		Until(p => Player.NumberLaneNew == -1 && Player.IsMoveEnd());
 		AtMarker();
-		SwipeGesture.Raise(new Vector2(100, 0));
+		Program.Command("swipe right");
 		Until(p => Player.NumberLaneNew == 0 && Player.IsMoveEnd());
 		AtMarker();
 		Program.Command("key UpArrow down");
 		Until(p => Player.mStateMachine.CurrentState == PlayerEntityJump.Instance && Player.transform.position.y > 1.5f, 1);
 		Program.Command("key UpArrow up");
 		AtMarker();
-		SwipeGesture.Raise(new Vector2(0, 100));
+		Program.Command("swipe down");
 		Until(p => Player.mStateMachine.CurrentState == PlayerEntityShovel.Instance, 1);
 		// Past the bar that only a slide goes under, the run goes on.
 		Until(p => Player.transform.position.z > 200f);

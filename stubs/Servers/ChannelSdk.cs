@@ -1,4 +1,4 @@
-// Stand-in for the maker's Android SDK behind UnityPlayer.currentActivity.notifySdkUnified (its ad networks and the channel's pay): an ad is always ready and a video always watched; a pay is paid only when the billing stand-in holds it paid.
+// Stand-in for the maker's Android SDK behind UnityPlayer.currentActivity.notifySdkUnified (its ad networks and the channel's pay): an ad is always ready and a video always watched; a pay is paid only when the billing stand-in holds it paid; its exit dialog is confirmed at once.
 using System.Collections;
 using System.Xml.Linq;
 using UnityEngine;
@@ -23,6 +23,8 @@ namespace Servers
 				bool paid = BillingServer.IsPaid(Json.Get(param, "order")) || BillingServer.IsPaid(payName);
 				Answer("1002", paid ? 1 : 0, Json.Obj("payName", payName, "desc", paid ? string.Empty : "未支付"));
 			}
+			else if (handler == "ChannelSdk" && method == "sdkExit")
+				Answer("1003", 1, Json.Obj());
 		}
 
 		static void Answer(string id, int type, Json.Raw param)
