@@ -413,6 +413,10 @@ public class FUIWindow_HomeUIVO : FUIWindowBase
             _fui.m_zhu.xy = pos2;
         }
 
+        //其他界面或弹窗在上时,方向键不切换家园
+        if(!IsShow() || SingletonManagerBase<FUIPopupManager>.GetInstance().IsPopupJoystick()){
+            return;
+        }
         if(Input.GetKeyDown (KeyCode.LeftArrow))
         {
             ClickLeft(null);

@@ -102,6 +102,7 @@ public class OnlineTests
 		Assert.Contains("打开焦点:HomeUI|Btn_kaishi", ToHome());
 		Press("UpArrow");
 		Press("UpArrow");
+		Press("UpArrow");
 		Assert.Contains("打开焦点:HomeUI|Btn_shezhi", Press("UpArrow"));
 		string popup = Press("Return") + Do("frames 10");
 		Assert.Contains("popup GameSettingUI", popup);
@@ -113,6 +114,24 @@ public class OnlineTests
 		Press("Escape");
 		Assert.DoesNotContain("popup GameSettingUI", Do("frames 20"));
 		Assert.Contains("打开焦点:HomeUI|Btn_gouwu", Press("DownArrow"));
+	}
+
+	[Fact]
+	public void APopupWithAFocusGraphKeepsTheKeysFromTheWindowUnderIt()
+	{
+		ToHome();
+		Press("UpArrow");
+		Press("UpArrow");
+		string popup = Press("Return") + Do("frames 10");
+		Assert.Contains("popup MeiRiRenWu", popup);
+		Assert.Contains("打开焦点:MeiRiRenWu|Btn_Close", popup);
+		// Down would move the home's focus, Right would browse to the locked home and open its popup.
+		string keys = Press("DownArrow") + Press("RightArrow") + Do("frames 40");
+		Assert.DoesNotContain("焦点:HomeUI", keys);
+		Assert.DoesNotContain("popup Lock_building", keys);
+		Press("Return");
+		Assert.DoesNotContain("popup MeiRiRenWu", Do("frames 20"));
+		Assert.Contains("打开焦点:HomeUI|Btn_gouwu", Press("UpArrow"));
 	}
 
 	[Fact]
