@@ -559,7 +559,12 @@ public class FUIWindow_EggUIVO : FUIWindowBase
             return;
         }
         // Status 1 after an opening lets the next queued egg be started without waiting. The stamp
-        // set with freeboxCD is replaced by ResetBoxStatus when that egg is started.
+        // set with freeboxCD is replaced by ResetBoxStatus when that egg is started. The opened
+        // egg's countdown stops here, or its end would mark the next egg ready to open.
+        if (normalTimerCoroutine != null)
+        {
+            StopCoroutine(normalTimerCoroutine);
+        }
         box.normalboxstatus = 1;
         box.normalboxStamp = BXDateUtil.CurrentUnixMs() + Global.GetConstants().freeboxCD * 60000L;
         SingletonManagerBase<UserDataManager>.GetInstance().SaveEgg();

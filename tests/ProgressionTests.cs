@@ -111,6 +111,22 @@ public class ProgressionTests
 	}
 
 	[Fact]
+	public void SkippedEggLeavesTheNextEggToItsOwnCountdown()
+	{
+		ToHome();
+		User.AddBoxCurrency(Currency.Egg_green);
+		User.AddBoxCurrency(Currency.Egg_blue);
+		User.AddCurrency(Currency.Firecracker, 1);
+		Do("tap Btn_baoxianxiang", "frames 30", "tap Btn_jihuo", "frames 1", "tap Btn_shoufei");
+		Do("frames 40", "tap Btn_continue", "tap Btn_continue", "tap Btn_continue", "frames 40");
+		// The skipped egg's minute runs out: the next egg still has to be started.
+		TestGame.Frames(60, 1f);
+		string next = Do("frames 1");
+		Assert.Contains("[Btn_jihuo]", next);
+		Assert.DoesNotContain("[Btn_dakaianniu]", next);
+	}
+
+	[Fact]
 	public void HeroesBrowseBuySelectAndUpgradeAndStaySoAfterARestart()
 	{
 		ToHome();
