@@ -36,6 +36,11 @@ public class BufferManager : SingletonManagerBase<BufferManager>
 			state.timeCount = 0;
 			return;
 		}
+		// A new plane waits until the last flight has landed: its fall still holds the old plane.
+		if (type == BufferType.Prop_Plane && GameManager.IsFly())
+		{
+			return;
+		}
 		state = new BufferState();
 		state.type = type;
 		state.durationTime = GetDuration(type);

@@ -127,6 +127,17 @@ public class RunTests
 	}
 
 	[Fact]
+	public void PlaneTappedAgainWhileTheFlightFallsStillLands()
+	{
+		StartRun(false);
+		Program.Command("tap Btn_prop_Plane");
+		Until(p => Player.mStateMachine.CurrentState == PlayerEntityFlyFlayFall.Instance, 1);
+		Program.Command("tap Btn_prop_Plane");
+		Until(p => !Player.IsFly() && Player.IsGrounded());
+		Assert.Equal(GameState.Run, GameManager.GetInstance().gameStage);
+	}
+
+	[Fact]
 	public void DoubleGoldCountsEachCoinTwiceAndAHelmetTakesOneHit()
 	{
 		StartRun(false);
