@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Grants award rows. A currency award adds value2 of the Currency value1; any other award unlocks
-/// the hero whose id is value1. Currency is not saved here: callers save once after granting.
+/// Grants award rows. A currency award adds value2 of the Currency value1, boxes and eggs to the egg
+/// queue as a run's pickups; any other award unlocks the hero whose id is value1. Currency is not
+/// saved here: callers save once after granting.
 /// </summary>
 public class AwardManager : SingletonManagerBase<AwardManager>
 {
@@ -29,7 +30,14 @@ public class AwardManager : SingletonManagerBase<AwardManager>
 	public void Award(AwardInfoPO po)
 	{
 		UserDataManager user = UserDataManager.GetInstance();
-		if (po.type == AwardType.Currency)
+		if (po.type == AwardType.Currency && (Currency)po.value1 >= Currency.TreasureBox)
+		{
+			for (int i = 0; i < po.value2; i++)
+			{
+				user.AddBoxCurrency((Currency)po.value1);
+			}
+		}
+		else if (po.type == AwardType.Currency)
 		{
 			user.AddCurrency((Currency)po.value1, po.value2, false);
 		}

@@ -243,19 +243,25 @@ public class ProgressionTests
 		Assert.Contains("[Btn_kaishi]", open);
 	}
 
-	[Fact]
-	public void DailyTaskMovesWithARunAndGivesItsDayRewardOnce()
+	// Past the tutorial, on that day of the tasks, today's task is to run 20 metres (task 1, condition 2).
+	static void ToHomeWithTask(int day)
 	{
 		ToHome();
-		// The tutorial is over and today's task is to run 20 metres (task 1, condition 2).
 		User.GetTeach().teachType = (int)TeachId.Finish;
 		STask task = User.GetCurTask();
+		task.dayCount = day;
 		task.randomTaskId = 1;
 		task.conditionIndex = new List<int> { 1 };
 		task.taskPlan = new List<float> { 0 };
 		task.taskMaxPlan = new List<float> { 20 };
 		User.Save(false);
 		Restart();
+	}
+
+	[Fact]
+	public void DailyTaskMovesWithARunAndGivesItsDayRewardOnce()
+	{
+		ToHomeWithTask(1);
 		string shown = Do("tap Btn_Task", "frames 10");
 		Assert.Contains("Text_Count: 20米", shown);
 		Assert.Contains("下一个任务", shown);
@@ -271,6 +277,15 @@ public class ProgressionTests
 		Restart();
 		Assert.Equal(2, User.GetCurTask().dayCount);
 		Assert.Equal(20, User.GetCurTask().taskPlan[0]);
+	}
+
+	[Fact]
+	public void FifthDaysTreasureBoxQueuesOnTheEggScreen()
+	{
+		ToHomeWithTask(5);
+		Do("tap Btn_kaishi", "frames 300", "frames 300");
+		Restart();
+		Assert.Contains(Currency.TreasureBox, User.GetEggList());
 	}
 
 	[Fact]
