@@ -226,16 +226,17 @@ public class UserDataManager : SingletonManagerBase<UserDataManager>
         return home;
     }
 
+    /// A building starts at level 1: the first of its upgrade rows is the building that stands.
     public int GetHomeEntryLevel(SHome home, int typeId)
     {
-        return typeId <= home.entryLevels.Count ? home.entryLevels[typeId - 1] : 0;
+        return typeId <= home.entryLevels.Count ? home.entryLevels[typeId - 1] : 1;
     }
 
     public void SetHomeData(int homeId, int typeId, int level)
     {
         SHome home = GetHome(homeId);
         while (home.entryLevels.Count < typeId)
-            home.entryLevels.Add(0);
+            home.entryLevels.Add(1);
         home.entryLevels[typeId - 1] = level;
     }
 

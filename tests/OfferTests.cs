@@ -123,7 +123,7 @@ public class OfferTests
 	{
 		ToHome();
 		// The trade prompt of a home upgrade that lacks gold; no ad offers a free upgrade while the tutorial runs.
-		Do("tap Btn_qianghua", "frames 30", "tap Btn_buidl 0", "frames 15");
+		Do("tap Btn_qianghua", "frames 30", "tap Btn_buidl 1", "frames 15");
 		EndTutorial();
 		Do("tap Btn_huobi", "frames 15", "tap Btn_guanbi");
 		Until("popup JiangLi");
@@ -140,7 +140,7 @@ public class OfferTests
 	public void TradePromptTradesOnlyWithEnoughAndRewardTipsRunsItsHandlerOnce()
 	{
 		ToHome();
-		Do("tap Btn_qianghua", "frames 30", "tap Btn_buidl 0", "frames 15");
+		Do("tap Btn_qianghua", "frames 30", "tap Btn_buidl 1", "frames 15");
 		Assert.Contains("popup juesekubao", Do("tap Btn_huobi", "frames 15"));
 		Do("tap Btn_guanbi", "frames 15");
 
@@ -148,8 +148,8 @@ public class OfferTests
 		Data.AddCurrency(Currency.Gold, 50);
 		long fireworks = Data.GetCurrency(Currency.Firecracker);
 		Assert.DoesNotContain("popup Tishiwenzi", Do("tap Btn_huobi", "frames 15"));
-		// The whole gold balance and the asked 200 / (60 - 1) fireworks go.
-		Assert.Equal(new long[] { 0, fireworks - 3 }, new[] { Data.GetCurrency(Currency.Gold), Data.GetCurrency(Currency.Firecracker) });
+		// The whole gold balance and the asked 400 / (60 - 1) fireworks go.
+		Assert.Equal(new long[] { 0, fireworks - 6 }, new[] { Data.GetCurrency(Currency.Gold), Data.GetCurrency(Currency.Firecracker) });
 
 		int ran = 0;
 		((FUIWindow_RewardTipsVO)FUIPopupManager.GetInstance().ShowPopup(FUIWindowId.RewardTips)).Initialize(1, 100, "", () => ran++);
@@ -203,8 +203,11 @@ public class OfferTests
 
 		Do("tap Btn_qianghua");
 		Until("[Btn_teach_sc_xiaohao]");
+		// The taught building's next level, with its price given.
+		Data.AddCurrency(Currency.Gold, 400);
 		Assert.Contains("Umeng.Event(Teach_homeUpgrade_finish", Do("tap Btn_teach_sc_xiaohao"));
 		Assert.Equal(TeachId.UpgradeSc_Finish, (TeachId)teach.teachType);
+		Assert.Equal(2, Data.GetHomeEntryLevel(Data.GetHome(Data.DefHomeId), 1));
 
 		Do("tap Btn_guanbi");
 		Until("interface: Home");

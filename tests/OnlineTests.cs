@@ -68,16 +68,16 @@ public class OnlineTests
 		// What a purchase grants (1000 gold, 50 diamonds, the hero 2002), saved as the shop saves it.
 		AwardManager.GetInstance().Award(new List<int> { 4, 8, 16 });
 		Data.SaveShoping();
-		Do("tap Btn_qianghua", "frames 20", "tap Btn_buidl", "frames 20", "tap Btn_guanbi", "frames 30");
+		Do("tap Btn_qianghua", "frames 20", "tap Btn_buidl 1", "frames 20", "tap Btn_guanbi", "frames 30");
 		Do("tap Btn_shezhi", "frames 15", "tap Btn_Setting 0", "tap Btn_guanbi", "frames 15");
 		string task = Shown(Do("tap Btn_Task", "frames 15"), "Text_taskName");
 		Do("tap Btn_Close", "frames 15");
 
 		Restart();
 		string upgrade = Do("tap Btn_qianghua", "frames 20");
-		Assert.Contains("Text_shuliang: 800\n", upgrade);
+		Assert.Contains("Text_shuliang: 600\n", upgrade);
 		Assert.Contains("Text_shuliang: 50\n", upgrade);
-		Assert.Equal(1, Data.GetHomeEntryLevel(Data.GetHome(Data.DefHomeId), 1));
+		Assert.Equal(2, Data.GetHomeEntryLevel(Data.GetHome(Data.DefHomeId), 1));
 		Assert.False(Data.GetPlayer(2002).isLock);
 		Do("tap Btn_guanbi", "frames 30");
 		Assert.Contains("[Btn_Setting]\n  title: 音乐\n  [Btn_Setting] duihao", Do("tap Btn_shezhi", "frames 15", "tap Btn_guanbi", "frames 15"));

@@ -167,23 +167,24 @@ public class ProgressionTests
 	{
 		ToHome();
 		int home = User.DefHomeId;
-		Assert.Contains("title: 200", Do("tap Btn_qianghua", "frames 30"));
-		Assert.Contains("popup Tishiwenzi", Do("tap Btn_buidl 0"));
+		// A building stands at level 1: its row asks the price of level 2.
+		Assert.Contains("title: 400", Do("tap Btn_qianghua", "frames 30"));
+		Assert.Contains("popup Tishiwenzi", Do("tap Btn_buidl 1"));
 		Do("tap Btn_guanbi", "frames 10");
-		User.AddCurrency(Currency.Gold, 600);
+		User.AddCurrency(Currency.Gold, 1000);
 		// Only the next level of a building can be bought.
-		Do("tap Btn_buidl 1", "frames 10");
-		Assert.Equal(600, User.GetCurrency(Currency.Gold));
-		string done = Do("tap Btn_buidl 0", "frames 200");
-		Assert.Contains("title: 400", done);
+		Do("tap Btn_buidl 2", "frames 10");
+		Assert.Equal(1000, User.GetCurrency(Currency.Gold));
+		string done = Do("tap Btn_buidl 1", "frames 200");
+		Assert.Contains("title: 600", done);
 		Assert.Contains("x2", done);
-		Assert.Equal(400, User.GetCurrency(Currency.Gold));
+		Assert.Equal(600, User.GetCurrency(Currency.Gold));
 
 		Restart();
-		Assert.Equal(1, User.GetHomeEntryLevel(User.GetHome(home), 1));
-		Assert.Contains("title: 400", Do("tap Btn_qianghua", "frames 30"));
-		Do("tap Btn_buidl 1", "frames 200");
 		Assert.Equal(2, User.GetHomeEntryLevel(User.GetHome(home), 1));
+		Assert.Contains("title: 600", Do("tap Btn_qianghua", "frames 30"));
+		Do("tap Btn_buidl 2", "frames 200");
+		Assert.Equal(3, User.GetHomeEntryLevel(User.GetHome(home), 1));
 		Assert.Equal(0, User.GetCurrency(Currency.Gold));
 	}
 
