@@ -234,6 +234,14 @@ public class OfferTests
 	}
 
 	[Fact]
+	public void TutorialCopyOfABuildingIsNotShownOnceTheTutorialIsDone()
+	{
+		ToHome();
+		EndTutorial();
+		Assert.DoesNotContain("Btn_teach_sc_xiaohao", Do("tap Btn_qianghua", "frames 30"));
+	}
+
+	[Fact]
 	public void BackOnTheHomeAsksBeforeQuitting()
 	{
 		ToHome();

@@ -18,16 +18,17 @@ namespace FairyGUI
 	 *   item <itemId> <itemName> <GComponent|GButton|GList|GProgressBar> [<width> <height>]
 	 *                                                         a component item, URL ui://<id><itemId>, with its size where the
 	 *                                                         code reads it; the lines below are its
-	 *   child <type> <name> [<itemType> <count>]              children in editor order; <type> is a FairyGUI type (GButton,
+	 *   child <type> <name> [<itemType> <count>] [hidden]     children in editor order; <type> is a FairyGUI type (GButton,
 	 *                                                         GTextField, GLoader, ...) or the URL of a component item; a GList
 	 *                                                         child may name its item (type or URL, its defaultItem when a URL)
-	 *                                                         and how many items it holds from the start
+	 *                                                         and how many items it holds from the start; hidden: saved
+	 *                                                         invisible, it starts with visible false
 	 *   controller <name> <pageCount>                         its controllers in order, pages named 0, 1, ...
 	 *   transition <name> [<seconds>]                         its transitions in order, each lasting 0.3 seconds if not given
 	 */
 	public class UIPackage
 	{
-		class ChildDesc { public string type, name, itemType; public int count; }
+		class ChildDesc { public string type, name, itemType; public int count; public bool hidden; }
 
 		class Item
 		{
@@ -79,6 +80,8 @@ namespace FairyGUI
 				string line = raw.Trim();
 				if (line.Length == 0 || line[0] == '#') continue;
 				string[] f = line.Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
+				bool hidden = f[0] == "child" && f[f.Length - 1] == "hidden";
+				if (hidden) Array.Resize(ref f, f.Length - 1);
 				if (f[0] == "package" && f.Length == 3) { pkg.name = f[1]; pkg.id = f[2]; }
 				else if (f[0] == "item" && (f.Length == 4 || f.Length == 6))
 				{
@@ -88,7 +91,7 @@ namespace FairyGUI
 					pkg.itemsByName[item.name] = item;
 				}
 				else if (item != null && f[0] == "child" && (f.Length == 3 || f.Length == 5))
-					item.children.Add(new ChildDesc { type = f[1], name = f[2], itemType = f.Length == 5 ? f[3] : null, count = f.Length == 5 ? int.Parse(f[4]) : 0 });
+					item.children.Add(new ChildDesc { type = f[1], name = f[2], itemType = f.Length == 5 ? f[3] : null, count = f.Length == 5 ? int.Parse(f[4]) : 0, hidden = hidden });
 				else if (item != null && f[0] == "controller" && f.Length == 3)
 					item.controllers.Add(new KeyValuePair<string, int>(f[1], int.Parse(f[2])));
 				else if (item != null && f[0] == "transition" && (f.Length == 2 || f.Length == 3))
@@ -167,6 +170,7 @@ namespace FairyGUI
 				{
 					GObject child = Create(c.type);
 					child.name = c.name;
+					child.visible = !c.hidden;
 					com.AddChild(child);
 					var list = child as GList;
 					if (list == null || c.itemType == null) continue;
