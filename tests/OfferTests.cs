@@ -137,6 +137,20 @@ public class OfferTests
 	}
 
 	[Fact]
+	public void AdOfferedForMissingFragmentsOfAHeroPropGrantsThemWhenWatched()
+	{
+		ToHome();
+		EndTutorial();
+		// The first prop's next level costs double gold fragments, which a new save lacks.
+		Do("tap Btn_you", "frames 40", "tap Btn_left", "frames 60", "tap zhu", "frames 30", "tap Btn_xiaohao 0", "frames 15", "tap Btn_guanbi");
+		Until("popup JiangLi");
+		Do("tap Btn_guankashipin");
+		Until("popup RewardTips");
+		RandomAwardInfPO table = PropertyManager.GetInstance().GetPrototypeValue<RandomAwardInfPO>((int)Currency.PropDouble);
+		Assert.InRange(Data.GetCurrency(Currency.PropDouble), table.min, table.max);
+	}
+
+	[Fact]
 	public void TradePromptTradesOnlyWithEnoughAndRewardTipsRunsItsHandlerOnce()
 	{
 		ToHome();
