@@ -160,6 +160,9 @@ public class ProgressionTests
 		Assert.Equal(5, hero.planeLv);
 		Assert.Equal(0, User.GetCurrency(Currency.Gold));
 		Assert.Equal(3, Regex.Matches(top, @"\[Btn_xiaohao\]").Count);
+
+		Restart();
+		Assert.Equal(5, User.GetPlayer(Hero(0)).planeLv);
 	}
 
 	[Fact]
