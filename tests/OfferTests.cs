@@ -123,7 +123,7 @@ public class OfferTests
 	{
 		ToHome();
 		// The trade prompt of a home upgrade that lacks gold; no ad offers a free upgrade while the tutorial runs.
-		Do("tap Btn_qianghua", "frames 30", "tap Btn_buidl 0", "frames 15");
+		Do("tap Btn_qianghua", "frames 30", "tap Btn_buidl 1", "frames 15");
 		EndTutorial();
 		Do("tap Btn_huobi", "frames 15", "tap Btn_guanbi");
 		Until("popup JiangLi");
@@ -137,10 +137,26 @@ public class OfferTests
 	}
 
 	[Fact]
+	public void AdOfferedForMissingFragmentsOfAHeroPropGrantsThemWhenWatched()
+	{
+		ToHome();
+		EndTutorial();
+		// The first prop's next level costs fragments, which a new save lacks.
+		Do("tap Btn_you", "frames 40", "tap Btn_left", "frames 60", "tap zhu", "frames 30", "tap Btn_xiaohao 0", "frames 15", "tap Btn_guanbi");
+		Until("popup JiangLi");
+		Currency offered = (Currency)FUIPopupManager.GetInstance().GetWindowById<FUIWindow_JiangLiVO>(FUIWindowId.JiangLi).awardType;
+		Assert.InRange(offered, Currency.PropDouble, Currency.PropMagnet);
+		Do("tap Btn_guankashipin");
+		Until("popup RewardTips");
+		RandomAwardInfPO table = PropertyManager.GetInstance().GetPrototypeValue<RandomAwardInfPO>((int)offered);
+		Assert.InRange(Data.GetCurrency(offered), table.min, table.max);
+	}
+
+	[Fact]
 	public void TradePromptTradesOnlyWithEnoughAndRewardTipsRunsItsHandlerOnce()
 	{
 		ToHome();
-		Do("tap Btn_qianghua", "frames 30", "tap Btn_buidl 0", "frames 15");
+		Do("tap Btn_qianghua", "frames 30", "tap Btn_buidl 1", "frames 15");
 		Assert.Contains("popup juesekubao", Do("tap Btn_huobi", "frames 15"));
 		Do("tap Btn_guanbi", "frames 15");
 
@@ -148,8 +164,8 @@ public class OfferTests
 		Data.AddCurrency(Currency.Gold, 50);
 		long fireworks = Data.GetCurrency(Currency.Firecracker);
 		Assert.DoesNotContain("popup Tishiwenzi", Do("tap Btn_huobi", "frames 15"));
-		// The whole gold balance and the asked 200 / (60 - 1) fireworks go.
-		Assert.Equal(new long[] { 0, fireworks - 3 }, new[] { Data.GetCurrency(Currency.Gold), Data.GetCurrency(Currency.Firecracker) });
+		// The whole gold balance and the asked 400 / (60 - 1) fireworks go.
+		Assert.Equal(new long[] { 0, fireworks - 6 }, new[] { Data.GetCurrency(Currency.Gold), Data.GetCurrency(Currency.Firecracker) });
 
 		int ran = 0;
 		((FUIWindow_RewardTipsVO)FUIPopupManager.GetInstance().ShowPopup(FUIWindowId.RewardTips)).Initialize(1, 100, "", () => ran++);
@@ -198,8 +214,11 @@ public class OfferTests
 
 		Do("tap Btn_qianghua");
 		Until("[Btn_teach_sc_xiaohao]");
+		// The taught building's next level, with its price given.
+		Data.AddCurrency(Currency.Gold, 400);
 		Assert.Contains("Umeng.Event(Teach_homeUpgrade_finish", Do("tap Btn_teach_sc_xiaohao"));
 		Assert.Equal(TeachId.UpgradeSc_Finish, (TeachId)teach.teachType);
+		Assert.Equal(2, Data.GetHomeEntryLevel(Data.GetHome(Data.DefHomeId), 1));
 
 		Do("tap Btn_guanbi");
 		Until("interface: Home");
@@ -223,6 +242,14 @@ public class OfferTests
 		string home = Do("frames 30");
 		Assert.DoesNotContain("[Btn_bisia]", home);
 		Assert.DoesNotContain("teach Not ad", home);
+	}
+
+	[Fact]
+	public void TutorialCopyOfABuildingIsNotShownOnceTheTutorialIsDone()
+	{
+		ToHome();
+		EndTutorial();
+		Assert.DoesNotContain("Btn_teach_sc_xiaohao", Do("tap Btn_qianghua", "frames 30"));
 	}
 
 	[Fact]
