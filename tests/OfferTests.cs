@@ -156,16 +156,16 @@ public class OfferTests
 	public void TradePromptTradesOnlyWithEnoughAndRewardTipsRunsItsHandlerOnce()
 	{
 		ToHome();
-		Do("tap Btn_qianghua", "frames 30", "tap Btn_buidl 1", "frames 15");
+		Do("tap Btn_qianghua", "frames 30", "tap Btn_buidl 6", "frames 15");
 		Assert.Contains("popup juesekubao", Do("tap Btn_huobi", "frames 15"));
 		Do("tap Btn_guanbi", "frames 15");
 
-		Data.AddCurrency(Currency.Firecracker, 10);
+		Data.AddCurrency(Currency.Firecracker, 20);
 		Data.AddCurrency(Currency.Gold, 50);
 		long fireworks = Data.GetCurrency(Currency.Firecracker);
 		Assert.DoesNotContain("popup Tishiwenzi", Do("tap Btn_huobi", "frames 15"));
-		// The whole gold balance and the asked 400 / (60 - 1) fireworks go.
-		Assert.Equal(new long[] { 0, fireworks - 6 }, new[] { Data.GetCurrency(Currency.Gold), Data.GetCurrency(Currency.Firecracker) });
+		// The whole gold balance and the asked 800 / (60 - 1) fireworks go.
+		Assert.Equal(new long[] { 0, fireworks - 13 }, new[] { Data.GetCurrency(Currency.Gold), Data.GetCurrency(Currency.Firecracker) });
 
 		int ran = 0;
 		((FUIWindow_RewardTipsVO)FUIPopupManager.GetInstance().ShowPopup(FUIWindowId.RewardTips)).Initialize(1, 100, "", () => ran++);
@@ -214,8 +214,7 @@ public class OfferTests
 
 		Do("tap Btn_qianghua");
 		Until("[Btn_teach_sc_xiaohao]");
-		// The taught building's next level, with its price given.
-		Data.AddCurrency(Currency.Gold, 400);
+		// The taught building's next level, paid with the tutorial run's gold.
 		Assert.Contains("Umeng.Event(Teach_homeUpgrade_finish", Do("tap Btn_teach_sc_xiaohao"));
 		Assert.Equal(TeachId.UpgradeSc_Finish, (TeachId)teach.teachType);
 		Assert.Equal(2, Data.GetHomeEntryLevel(Data.GetHome(Data.DefHomeId), 1));

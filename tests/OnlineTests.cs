@@ -75,7 +75,7 @@ public class OnlineTests
 
 		Restart();
 		string upgrade = Do("tap Btn_qianghua", "frames 20");
-		Assert.Contains("Text_shuliang: 600\n", upgrade);
+		Assert.Contains("Text_shuliang: 970\n", upgrade);
 		Assert.Contains("Text_shuliang: 50\n", upgrade);
 		Assert.Equal(2, Data.GetHomeEntryLevel(Data.GetHome(Data.DefHomeId), 1));
 		Assert.False(Data.GetPlayer(2002).isLock);

@@ -186,24 +186,24 @@ public class ProgressionTests
 	{
 		ToHome();
 		int home = User.DefHomeId;
-		// A building stands at level 1: its row asks the price of level 2.
-		Assert.Contains("title: 400", Do("tap Btn_qianghua", "frames 30"));
-		Assert.Contains("popup Tishiwenzi", Do("tap Btn_buidl 1"));
+		// A building stands at level 1: its row asks the price of level 2 (the second building: 800 gold).
+		Assert.Contains("title: 800", Do("tap Btn_qianghua", "frames 30"));
+		Assert.Contains("popup Tishiwenzi", Do("tap Btn_buidl 6"));
 		Do("tap Btn_guanbi", "frames 10");
-		User.AddCurrency(Currency.Gold, 1000);
+		User.AddCurrency(Currency.Gold, 2000);
 		// Only the next level of a building can be bought.
-		Do("tap Btn_buidl 2", "frames 10");
-		Assert.Equal(1000, User.GetCurrency(Currency.Gold));
-		string done = Do("tap Btn_buidl 1", "frames 200");
-		Assert.Contains("title: 600", done);
+		Do("tap Btn_buidl 7", "frames 10");
+		Assert.Equal(2000, User.GetCurrency(Currency.Gold));
+		string done = Do("tap Btn_buidl 6", "frames 200");
+		Assert.Contains("title: 1200", done);
 		Assert.Contains("x2", done);
-		Assert.Equal(600, User.GetCurrency(Currency.Gold));
+		Assert.Equal(1200, User.GetCurrency(Currency.Gold));
 
 		Restart();
-		Assert.Equal(2, User.GetHomeEntryLevel(User.GetHome(home), 1));
-		Assert.Contains("title: 600", Do("tap Btn_qianghua", "frames 30"));
-		Do("tap Btn_buidl 2", "frames 200");
-		Assert.Equal(3, User.GetHomeEntryLevel(User.GetHome(home), 1));
+		Assert.Equal(2, User.GetHomeEntryLevel(User.GetHome(home), 2));
+		Assert.Contains("title: 1200", Do("tap Btn_qianghua", "frames 30"));
+		Do("tap Btn_buidl 7", "frames 200");
+		Assert.Equal(3, User.GetHomeEntryLevel(User.GetHome(home), 2));
 		Assert.Equal(0, User.GetCurrency(Currency.Gold));
 	}
 
