@@ -30,16 +30,20 @@ public class AwardManager : SingletonManagerBase<AwardManager>
 	public void Award(AwardInfoPO po)
 	{
 		UserDataManager user = UserDataManager.GetInstance();
-		if (po.type == AwardType.Currency && (Currency)po.value1 >= Currency.TreasureBox)
+		if (po.type == AwardType.Currency)
 		{
-			for (int i = 0; i < po.value2; i++)
+			Currency currency = (Currency)po.value1;
+			if (currency >= Currency.TreasureBox)
 			{
-				user.AddBoxCurrency((Currency)po.value1);
+				for (int i = 0; i < po.value2; i++)
+				{
+					user.AddBoxCurrency(currency);
+				}
 			}
-		}
-		else if (po.type == AwardType.Currency)
-		{
-			user.AddCurrency((Currency)po.value1, po.value2, false);
+			else
+			{
+				user.AddCurrency(currency, po.value2, false);
+			}
 		}
 		else
 		{
