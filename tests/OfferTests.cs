@@ -258,4 +258,18 @@ public class OfferTests
 		Do("key Escape down", "frames 1", "key Escape up", "frames 10");
 		Assert.True(EngineLoop.HasQuit);
 	}
+
+	[Fact]
+	public void APropUpgradedToItsTopLevelIsNotOfferedTheFreeVideoUpgradeOnLaterOpenings()
+	{
+		ToHome();
+		EndTutorial();
+		SPlayer hero = Data.GetPlayer(PlayerManager.GetInstance().AllPlayerInf[0].id);
+		hero.planeLv = 4;
+		Data.AddCurrency(Currency.Gold, 8000);
+		Do("seed 1", "tap Btn_you", "frames 40", "tap Btn_left", "frames 60", "tap zhu", "frames 30", "tap Btn_mianfei", "frames 60");
+		Assert.Equal(5, hero.planeLv);
+		for (int i = 0; i < 6; i++)
+			Assert.DoesNotContain("纸飞机\n  [Btn_mianfei]", Do("tap Btn_guanbi", "frames 30", "tap zhu", "frames 30"));
+	}
 }

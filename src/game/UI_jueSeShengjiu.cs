@@ -120,6 +120,7 @@ namespace game
             }
         }
         this.isAdFree = false;
+        this.isUpgradeItem = false;
         this.m_Btn_mianfei.visible = false;
         this.m_Text_yongyoushuliang.visible = true;
         bool flag = this.IsLevelMax();
