@@ -226,6 +226,16 @@ public class FUIEventManager : SingletonManagerBase<FUIEventManager>
     }
 
     /// <summary>
+    /// The registered button that a forced event of that name ("name" or "name&amp;index") presses,
+    /// or null.
+    /// </summary>
+    public FUIEventCallBack SearchForceBtn(string btnName)
+    {
+        string[] btnInfo = btnName.Split(BTN_SPLIT);
+        return FuzzySearchBtn(btnInfo[0], btnInfo.Length == 2 ? int.Parse(btnInfo[1]) : 0);
+    }
+
+    /// <summary>
     /// Search order is the top popup window, then shown windows of the current interface, then
     /// every other interface; the first match wins.
     /// </summary>

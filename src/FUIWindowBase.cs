@@ -225,8 +225,20 @@ public class FUIWindowBase : MonoBehaviour
 	protected virtual void EventBtnFinish(string containerName, string btnName)
 	{
 	}
+	/// <summary>
+	/// The remote reaches and presses only what a finger could tap: the button that a forced event
+	/// of that name presses, shown with all its parents and touchable.
+	/// </summary>
 	protected virtual bool BtnVisible(string containerName, string btnName)
 	{
+		FUIEventCallBack btn = FUIEventManager.GetInstance().SearchForceBtn(btnName);
+		for (GObject o = btn == null ? null : btn.sender; o != null; o = o.parent)
+		{
+			if (!o.visible || !o.touchable)
+			{
+				return false;
+			}
+		}
 		return true;
 	}
 	protected virtual void ChangeFocus(string containerName, string btnName, bool isFocus)
@@ -241,8 +253,8 @@ public class FUIWindowBase : MonoBehaviour
 		}
 	}
 	/// <summary>
-	/// Fires the button's configured event on the FairyGUI object. IsForceEvent lets a subclass
-	/// block it, and then EventBtnFinish is not called.
+	/// Fires the button's configured event on the FairyGUI object. IsForceEvent blocks a button
+	/// that BtnVisible refuses (a subclass may block more), and then EventBtnFinish is not called.
 	/// </summary>
 	protected virtual void EventBtn(string containerName, string btnName)
 	{
@@ -267,7 +279,7 @@ public class FUIWindowBase : MonoBehaviour
 	}
 	protected virtual bool IsForceEvent(string containerName, string btnName)
 	{
-		return true;
+		return BtnVisible(containerName, btnName);
 	}
 
 	/// <summary>

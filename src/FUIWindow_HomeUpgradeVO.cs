@@ -348,15 +348,6 @@ public class FUIWindow_HomeUpgradeVO : FUIWindowBase
         CallUpgrade(upgradeCall);
         SingletonManagerBase<TeachManager>.GetInstance().HomeUpgradeFinish(this);
     }
-
-    /// <summary>
-    /// The remote's focus reaches the tutorial's copy only while it shows: pressing it finishes
-    /// the tutorial's upgrade step.
-    /// </summary>
-    protected override bool BtnVisible(string containerName, string btnName)
-    {
-        return btnName != _fui.m_Btn_teach_sc_xiaohao.name || _fui.m_Btn_teach_sc_xiaohao.visible;
-    }
     #endregion
 
     #region 升级处理

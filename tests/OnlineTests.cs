@@ -47,9 +47,6 @@ public class OnlineTests
 		return AtHome();
 	}
 
-	// A key of the remote, pressed and released, and the frames for it to act and for the focus lockout to pass.
-	static string Press(string key) { return Do("key " + key + " down", "key " + key + " up", "frames 8"); }
-
 	static string Shown(string printed, string name)
 	{
 		MatchCollection all = Regex.Matches(printed, "\n  " + name + ": ([^\n]*)");
@@ -103,6 +100,7 @@ public class OnlineTests
 		Press("UpArrow");
 		Press("UpArrow");
 		Press("UpArrow");
+		Press("UpArrow");
 		Assert.Contains("打开焦点:HomeUI|Btn_shezhi", Press("UpArrow"));
 		string popup = Press("Return") + Do("frames 10");
 		Assert.Contains("popup GameSettingUI", popup);
@@ -120,6 +118,7 @@ public class OnlineTests
 	public void APopupWithAFocusGraphKeepsTheKeysFromTheWindowUnderIt()
 	{
 		ToHome();
+		Press("UpArrow");
 		Press("UpArrow");
 		Press("UpArrow");
 		string popup = Press("Return") + Do("frames 10");

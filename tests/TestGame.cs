@@ -58,6 +58,9 @@ public static class TestGame
 		return printed.ToString().Replace("\r", "");
 	}
 
+	// A key of the remote, pressed and released, and the frames for it to act and for the focus lockout to pass.
+	public static string Press(string key) { return Do("key " + key + " down", "key " + key + " up", "frames 8"); }
+
 	public static void Frames(int count, float step)
 	{
 		for (int i = 0; i < count; i++) EngineLoop.Step(step);

@@ -4,6 +4,7 @@ using System.Linq;
 using System.Reflection;
 using FairyGUI;
 using Xunit;
+using static TestGame;
 
 [Collection("Engine")]
 public class UITests
@@ -86,5 +87,24 @@ public class FUIEventManagerTests
 		events.ForceEvent("Btn_guanbi");
 		TestGame.Frames(30, 1f / 30);
 		Assert.Null(Popup(FUIWindowId.GameSettingUI));
+	}
+}
+
+[Collection("Engine")]
+public class RemoteTests
+{
+	public RemoteTests() { TestGame.Reset(); TestSteps.ToHome(); }
+
+	[Fact]
+	public void TheFocusPassesOverAndReturnPressesNoButtonThatATapCannotReach()
+	{
+		// The tutorial hides the hero (zhu) above start: up passes over it.
+		Do("frames 10");
+		Assert.Contains("打开焦点:HomeUI|Btn_goumaijuese", Press("UpArrow"));
+		// The heroes' focus starts on select, which the selected hero does not show: Return presses nothing.
+		Do("tap Btn_you", "frames 40", "tap Btn_left", "frames 60", "tap zhu", "frames 30");
+		string pressed = Press("Return");
+		Assert.Contains("焦点事件拦截:JueSeShengJi|Btn_Select", pressed);
+		Assert.DoesNotContain("Exception", pressed);
 	}
 }

@@ -73,8 +73,8 @@ namespace UIWorld
 
 		/// <summary>
 		/// Follows the focused button's pin in dir, or its container's pin; the target is a button,
-		/// or a container whose focused button is taken. A target that btnVisible refuses is not
-		/// moved to.
+		/// or a container whose focused button is taken. A target that btnVisible refuses is passed
+		/// over: the move goes on from it in dir, each button at most once.
 		/// </summary>
 		public void MoveFocusDir(UWLinkPinDir dir)
 		{
@@ -83,24 +83,32 @@ namespace UIWorld
 			{
 				return;
 			}
-			UWPanel target = LinkTarget(container.curBtn.panel, dir) ?? LinkTarget(container.panel, dir);
-			foreach (UWForFUIContainer c in _containers)
+			UWForFUIButton from = container.curBtn;
+			HashSet<UWPanel> passed = new HashSet<UWPanel>();
+			while (from != null && passed.Add(from.panel))
 			{
-				UWForFUIButton btn = c.panel == target ? c.curBtn : c.buttons.Find(b => b.panel == target);
-				if (btn == null)
+				UWPanel target = LinkTarget(from.panel, dir) ?? LinkTarget(container.panel, dir);
+				from = null;
+				foreach (UWForFUIContainer c in _containers)
 				{
-					continue;
-				}
-				if (btnVisible != null && !btnVisible(c.name, btn.name))
-				{
+					UWForFUIButton btn = c.panel == target ? c.curBtn : c.buttons.Find(b => b.panel == target);
+					if (btn == null)
+					{
+						continue;
+					}
+					if (btnVisible != null && !btnVisible(c.name, btn.name))
+					{
+						container = c;
+						from = btn;
+						break;
+					}
+					SetFocus(c, btn);
+					if (moveFocusFinishDel != null)
+					{
+						moveFocusFinishDel(c.name, btn.name);
+					}
 					return;
 				}
-				SetFocus(c, btn);
-				if (moveFocusFinishDel != null)
-				{
-					moveFocusFinishDel(c.name, btn.name);
-				}
-				return;
 			}
 		}
 
