@@ -98,6 +98,14 @@ public class FUIWindow_EggUI_OpenVO : FUIWindowBase
         }
     }
 
+    /// <summary>
+    /// Back goes on as the continue button does: the next prize, or the end after the last.
+    /// </summary>
+    protected override void PressBLogic()
+    {
+        BackInterface(null);
+    }
+
     public void PlayCoroutine()
     {
         // Starts the reveal from the first prize after a one-second delay.

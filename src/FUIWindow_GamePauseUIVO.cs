@@ -59,6 +59,14 @@ public class FUIWindow_GamePauseUIVO : FUIWindowBase
         if (player != null) player.ResumeSound();
     }
 
+    /// <summary>
+    /// Back resumes play, as the back button does.
+    /// </summary>
+    protected override void PressBLogic()
+    {
+        Refuse(null);
+    }
+
     public static FUIWindowBase CreateWindow()
     {
         UIPackage.AddPackage("UI/game");

@@ -40,6 +40,14 @@ public class FUIWindow_GameRefocusUIVO : FUIWindowBase
         if (player != null) player.ResumeSound();
     }
 
+    /// <summary>
+    /// Back resumes play, as the button does.
+    /// </summary>
+    protected override void PressBLogic()
+    {
+        Refuse(null);
+    }
+
     public static FUIWindowBase CreateWindow()
     {
         UIPackage.AddPackage("UI/game");

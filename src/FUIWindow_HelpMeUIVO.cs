@@ -83,6 +83,15 @@ public class FUIWindow_HelpMeUIVO : FUIWindowBase
             yield return new WaitForSeconds(Time.deltaTime);
             if (timeCount < 0) break;
         }
+        PressBLogic();
+    }
+
+    /// <summary>
+    /// Back ends the offer as the countdown's end does: the popup closes and the game goes to
+    /// results.
+    /// </summary>
+    protected override void PressBLogic()
+    {
         SingletonManagerBase<FUIPopupManager>.GetInstance().ClosePopup(this, true);
         GameManager.GameToResult();
     }

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using FairyGUI;
+using UnityEngine;
 using Xunit;
 using static TestGame;
 
@@ -106,5 +107,17 @@ public class RemoteTests
 		string pressed = Press("Return");
 		Assert.Contains("焦点事件拦截:JueSeShengJi|Btn_Select", pressed);
 		Assert.DoesNotContain("Exception", pressed);
+	}
+
+	[Fact]
+	public void BackOnThePausePopupResumesTheRun()
+	{
+		UserDataManager.GetInstance().GetTeach().teachType = (int)TeachId.Finish;
+		TeachManager.GetInstance().Init();
+		Do("tap Btn_kaishi", "frames 40", "tap Btn_zanting", "frames 30");
+		Assert.Equal(0f, Time.timeScale);
+		Press("Escape");
+		Assert.DoesNotContain("popup GamePauseUI", Do("frames 60"));
+		Assert.Equal(1f, Time.timeScale);
 	}
 }
