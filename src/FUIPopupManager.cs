@@ -66,11 +66,15 @@ public class FUIPopupManager : SingletonManagerBase<FUIPopupManager>
 	}
 
 	/// <summary>
-	/// Only the topmost popup that has focus and is visible receives input each frame. The loop
-	/// stops after it.
+	/// A shown message box takes the input first. Else only the topmost popup that has focus and
+	/// is visible receives input each frame. The loop stops after it.
 	/// </summary>
 	public virtual void UpdateJoystick()
 	{
+		if (Global.UpdateTextPopupBox())
+		{
+			return;
+		}
 		for (int i = _popupStack.Count - 1; i >= 0; i--)
 		{
 			FUIWindowId windowId = _popupStack[i].Id;
@@ -91,6 +95,10 @@ public class FUIPopupManager : SingletonManagerBase<FUIPopupManager>
 
 	public bool IsPopupJoystick()
 	{
+		if (Global.IsTextPopupBox())
+		{
+			return true;
+		}
 		for (int i = _popupStack.Count - 1; i >= 0; i--)
 		{
 			FUIWindowId windowId = _popupStack[i].Id;

@@ -23,6 +23,14 @@ public class FUIWindow_WaitUIVO : FUIWindowBase
 
 	}
 
+	/// <summary>
+	/// The wait popup takes the remote's keys, so that none reaches a window under it, and acts on
+	/// none.
+	/// </summary>
+	protected override void UpdateKey()
+	{
+	}
+
 	new
 	public static FUIWindowBase CreateWindow()
 	{

@@ -17,6 +17,10 @@ public class Global
 	/// </summary>
 	private const int PROP_TYPE_COUNT = 4;
 	private static Tweener _fogTween;
+	/// <summary>
+	/// The message boxes shown, the top one last; a box leaves once it is gone.
+	/// </summary>
+	private static List<@global.UI_GlobalTextPopupMessage> _textPopups = new List<@global.UI_GlobalTextPopupMessage>();
 
 	public static Action<SwipeDirection> gamePushSwipe;
 
@@ -56,6 +60,7 @@ public class Global
 			closed = true;
 			box.t_OUT.Play(() =>
 			{
+				_textPopups.Remove(box);
 				box.Dispose();
 				if (callback != null) callback();
 			});
@@ -63,6 +68,34 @@ public class Global
 		box.m_shezhi.m_Btn_close.onClick.Add(close);
 		box.m_shezhi.m_Btn_enter.onClick.Add(close);
 		box.t_IN.Play();
+		_textPopups.Add(box);
+	}
+
+	/// <summary>
+	/// While a message box shows, the remote's keys go to it and to no window: once its IN has
+	/// played, Return or Escape (A or B) closes the top one as its buttons do.
+	/// </summary>
+	public static bool UpdateTextPopupBox()
+	{
+		if (_textPopups.Count == 0)
+		{
+			return false;
+		}
+		@global.UI_GlobalTextPopupMessage top = _textPopups[_textPopups.Count - 1];
+		if (!top.t_IN.playing && (BXJoystick.GetButtonDown(BXJoyConst.KEY_A) || BXJoystick.GetButtonDown(BXJoyConst.KEY_ENTER)
+			|| Input.GetKeyDown(KeyCode.Escape) || BXJoystick.GetButtonDown(BXJoyConst.KEY_B)))
+		{
+			top.m_shezhi.m_Btn_enter.onClick.Call();
+		}
+		return true;
+	}
+
+	/// <summary>
+	/// True while a message box shows.
+	/// </summary>
+	public static bool IsTextPopupBox()
+	{
+		return _textPopups.Count > 0;
 	}
 
 	/// <summary>
