@@ -138,6 +138,19 @@ public class RunTests
 	}
 
 	[Fact]
+	public void APlaneFlightCreditsTheCoinsThatTheEnemyRunningAheadLetsAppear()
+	{
+		// The camera's intro brings the enemy out behind the runner; the flight's coins appear 5 m behind it.
+		StartRun(false);
+		Program.Command("frames 60");
+		long gold = GameManager.GetInstance().GetGameCurrency(Currency.Gold);
+		Program.Command("tap Btn_prop_Plane");
+		Until(p => !Player.IsFly());
+		Assert.Equal(gold + 10, GameManager.GetInstance().GetGameCurrency(Currency.Gold));
+		Assert.True(GameManager.GetEnemyPos().z > Player.transform.position.z);
+	}
+
+	[Fact]
 	public void DoubleGoldCountsEachCoinTwiceAndAHelmetTakesOneHit()
 	{
 		StartRun(false);

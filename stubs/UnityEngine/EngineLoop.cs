@@ -25,7 +25,7 @@ namespace UnityEngine
 		internal static bool quitRequested;
 		public static bool HasQuit { get; private set; }
 
-		// One frame: time, Start, FixedUpdate steps, Update, coroutines, LateUpdate, end of frame, destroys.
+		// One frame: time, Start, FixedUpdate steps, Update, coroutines, animators, LateUpdate, end of frame, destroys.
 		public static void Step(float deltaTime)
 		{
 			Time.frameCount++;
@@ -46,6 +46,7 @@ namespace UnityEngine
 			Time.inFixedStep = false;
 			SendAll("Update");
 			Coroutine.Run(Coroutine.Phase.Update);
+			Animator.Advance();
 			SendAll("LateUpdate");
 			Coroutine.Run(Coroutine.Phase.EndOfFrame);
 			DestroyDue();
