@@ -11,8 +11,8 @@ public class RunTests
 	static PlayerController Player { get { return PlayerManager.GetInstance().GetPlayerCtrl(); } }
 
 	// Starts the game as the host does and a run from the home screen, with a fixed random draw; without the tutorial,
-	// as a save that went through it holds.
-	static string StartRun(bool tutorial)
+	// as a save that went through it holds; on another home, as a save that has bought and chosen it.
+	static string StartRun(bool tutorial, int home = 1)
 	{
 		TestGame.Start();
 		// The ad switches come from the stand-in server on its own thread, in real time.
@@ -22,6 +22,14 @@ public class RunTests
 		{
 			UserDataManager.GetInstance().GetTeach().teachType = (int)TeachId.Finish;
 			TeachManager.GetInstance().Init();
+		}
+		if (home != 1)
+		{
+			UserDataManager.GetInstance().GetHome(home).isLock = false;
+			UserDataManager.GetInstance().GetUser().selectHomeId = home;
+			UserDataManager.GetInstance().Save(false);
+			TestGame.Restart();
+			Until("interface: Home");
 		}
 		UnityEngine.Random.InitState(5);
 		Program.Command("tap Btn_kaishi");
@@ -148,6 +156,20 @@ public class RunTests
 		Until(p => !Player.IsFly());
 		Assert.Equal(gold + 10, GameManager.GetInstance().GetGameCurrency(Currency.Gold));
 		Assert.True(GameManager.GetEnemyPos().z > Player.transform.position.z);
+	}
+
+	[Fact]
+	public void AFlightOverTheSeasideShowdownsEndLeavesTheRunnerFreeToChangeLanes()
+	{
+		// The seaside's run opens with the showdown with the enemy, which holds the runner in the middle lane until it
+		// passes the showdown's end marker; the plane takes off before it and flies over it.
+		StartRun(false, 2);
+		Assert.True(GameManager.IsHitEnemyLock());
+		Program.Command("tap Btn_prop_Plane");
+		Until(p => !Player.IsFly());
+		Program.Command("swipe left");
+		Program.Command("frames 30");
+		Assert.Equal(-4f, Player.transform.position.x, 1);
 	}
 
 	[Fact]
