@@ -99,11 +99,17 @@ public class FUIWindow_EggUI_OpenVO : FUIWindowBase
     }
 
     /// <summary>
-    /// Back goes on as the continue button does: the next prize, or the end after the last.
+    /// Back goes on as the continue button does: the next prize, or the end after the last. While
+    /// the mask shows, neither Back nor Return does anything, as the mask takes a touch.
     /// </summary>
     protected override void PressBLogic()
     {
-        BackInterface(null);
+        if (!_fui.m_mask.visible) BackInterface(null);
+    }
+
+    protected override bool IsForceEvent(string containerName, string btnName)
+    {
+        return !_fui.m_mask.visible && base.IsForceEvent(containerName, btnName);
     }
 
     public void PlayCoroutine()

@@ -104,6 +104,14 @@ public class FUIWindow_RewardTipsVO : FUIWindowBase
 		}
 	}
 
+    /// <summary>
+    /// Back does what the close button does, the handler included.
+    /// </summary>
+    protected override void PressBLogic()
+    {
+        OnCloseButtonClick(null);
+    }
+
     public static new FUIWindowBase CreateWindow()
     {
         UIPackage.AddPackage("UI/game");

@@ -127,6 +127,14 @@ public class FUIWindow_haohualibaoVO : FUIWindowBase
         FUIPopupManager.Instance.ClosePopup(this);
     }
 
+    /// <summary>
+    /// Back does what the close button does, its guard included.
+    /// </summary>
+    protected override void PressBLogic()
+    {
+        OnCloseButtonClick(null);
+    }
+
     private void OnHorizontalButtonClick(FUIEventCallBack callback)
     {
         GButton btn = callback.sender.asButton;

@@ -151,6 +151,16 @@ public class FUIWindow_juesekubaoVO : FUIWindowBase
         });
     }
 
+    /// <summary>
+    /// Back does what the close button does: the handler runs and the video offer may follow. The
+    /// keys stay locked while the popup plays its OUT, as the default Back has them.
+    /// </summary>
+    protected override void PressBLogic()
+    {
+        LockJoystack();
+        ClickClose(null);
+    }
+
     private void RefreshAward()
     {
         PayInfoPO payInfo = SingletonManagerBase<PayManager>.GetInstance().GetPayInfo(PAY_ID);

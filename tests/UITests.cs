@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.RegularExpressions;
 using FairyGUI;
 using UnityEngine;
 using Xunit;
@@ -119,5 +120,34 @@ public class RemoteTests
 		Press("Escape");
 		Assert.DoesNotContain("popup GamePauseUI", Do("frames 60"));
 		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void ReturnInTheEggOpeningsFirstSecondCreditsNoPrizeTwice()
+	{
+		// The free machine's opening: its mask covers it until the first prize has shown.
+		Assert.Contains("popup EggUI_Open", Do("tap Btn_baoxianxiang", "frames 30", "tap Btn_lijidakai1", "frames 35"));
+		string shown = Press("Return") + Do("frames 60");
+		for (int i = 0; i < 3; i++) shown += Press("Return") + Do("frames 20");
+		string[] prizes = Regex.Matches(shown, "log: type:.*").Cast<Match>().Select(m => m.Value).ToArray();
+		Assert.Equal(3, prizes.Distinct().Count());
+		Assert.Equal(3, prizes.Length);
+		Assert.Null(FUIPopupManager.Instance.GetWindowById<FUIWindowBase>(FUIWindowId.EggUI_Open));
+	}
+
+	[Fact]
+	public void BackOnTheValuePackOverTheReviveOfferLetsTheCountdownRunOut()
+	{
+		UserDataManager.GetInstance().GetTeach().teachType = (int)TeachId.Finish;
+		TeachManager.GetInstance().Init();
+		UnityEngine.Random.InitState(5);
+		Do("tap Btn_kaishi");
+		for (int i = 0; i < 300 && FUIPopupManager.Instance.GetWindowById<FUIWindowBase>(FUIWindowId.HelpMeUI) == null; i++) Do("frames 5");
+		Do("frames 15");
+		// A new save lacks the diamonds: Return on revive opens the value pack, and the offer's countdown waits.
+		Assert.Contains("popup juesekubao", Press("Return"));
+		Do("frames 15");
+		Press("Escape");
+		Assert.Contains("interface: Result", Do("frames 450"));
 	}
 }
