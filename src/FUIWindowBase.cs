@@ -79,11 +79,16 @@ public class FUIWindowBase : MonoBehaviour
 
 	/// <summary>
 	/// Runs ReStart and the IN transition once, the first time. After that, OnStart repeats them
-	/// when the window is shown again.
+	/// when the window is shown again. The first focus is set after ReStart, which shows the
+	/// window's buttons as they are.
 	/// </summary>
 	private void Start()
 	{
 		this.ReStart();
+		if (_ctrlData != null)
+		{
+			_ctrlData.SetDefaultFocus();
+		}
 		this.OnAnimationIn();
 		_isReStart = true;
 	}
@@ -200,13 +205,10 @@ public class FUIWindowBase : MonoBehaviour
 			return;
 		}
 		_ctrlData = UWForFUIContorlData.CreateControlData(con);
-		// These delegates must be wired before SetDefaultFocus, because setting the first focus
-		// may already call ChangeFocus.
 		_ctrlData.changeFocusDel = ChangeFocus;
 		_ctrlData.eventBtn = EventBtn;
 		_ctrlData.btnVisible = BtnVisible;
 		_ctrlData.moveFocusFinishDel = MoveFinish;
-		_ctrlData.SetDefaultFocus();
 
 		_eventBtnFinishDel = EventBtnFinish;
 	}

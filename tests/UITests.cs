@@ -103,10 +103,12 @@ public class RemoteTests
 		// The tutorial hides the hero (zhu) above start: up passes over it.
 		Do("frames 10");
 		Assert.Contains("打开焦点:HomeUI|Btn_goumaijuese", Press("UpArrow"));
-		// The heroes' focus starts on select, which the selected hero does not show: Return presses nothing.
-		Do("tap Btn_you", "frames 40", "tap Btn_left", "frames 60", "tap zhu", "frames 30");
+		// The egg machine's free opening, by taps: the machine counts down then and its button no longer shows, while
+		// the focus stays on it: Return presses nothing.
+		Do("tap Btn_baoxianxiang", "frames 30", "tap Btn_lijidakai1", "frames 40");
+		Do("tap Btn_continue", "tap Btn_continue", "tap Btn_continue", "frames 30");
 		string pressed = Press("Return");
-		Assert.Contains("焦点事件拦截:JueSeShengJi|Btn_Select", pressed);
+		Assert.Contains("焦点事件拦截:EggUI|Btn_lijidakai1", pressed);
 		Assert.DoesNotContain("Exception", pressed);
 	}
 

@@ -56,7 +56,8 @@ namespace UIWorld
 		}
 
 		/// <summary>
-		/// Focuses the focused button of the default container, or of the first one.
+		/// Focuses the focused button of the default container, or of the first one; where btnVisible
+		/// refuses it, the container's next button in the graph's order that it accepts, if one is.
 		/// </summary>
 		public void SetDefaultFocus()
 		{
@@ -67,7 +68,18 @@ namespace UIWorld
 			}
 			if (container != null)
 			{
-				SetFocus(container, container.curBtn);
+				UWForFUIButton btn = container.curBtn;
+				int at = container.buttons.IndexOf(btn);
+				for (int i = 0; i < container.buttons.Count; i++)
+				{
+					UWForFUIButton next = container.buttons[(at + i) % container.buttons.Count];
+					if (btnVisible == null || btnVisible(container.name, next.name))
+					{
+						btn = next;
+						break;
+					}
+				}
+				SetFocus(container, btn);
 			}
 		}
 
