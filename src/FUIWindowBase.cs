@@ -205,6 +205,8 @@ public class FUIWindowBase : MonoBehaviour
 			return;
 		}
 		_ctrlData = UWForFUIContorlData.CreateControlData(con);
+		// These delegates must be wired before SetDefaultFocus, because setting the first focus
+		// may already call ChangeFocus.
 		_ctrlData.changeFocusDel = ChangeFocus;
 		_ctrlData.eventBtn = EventBtn;
 		_ctrlData.btnVisible = BtnVisible;

@@ -131,7 +131,7 @@ public class RemoteTests
 		Assert.Contains("popup EggUI_Open", Do("tap Btn_baoxianxiang", "frames 30", "tap Btn_lijidakai1", "frames 35"));
 		string shown = Press("Return") + Do("frames 60");
 		for (int i = 0; i < 3; i++) shown += Press("Return") + Do("frames 20");
-		string[] prizes = Regex.Matches(shown, "log: type:.*").Cast<Match>().Select(m => m.Value).ToArray();
+		string[] prizes = Regex.Matches(shown, "log: type:\\d+,num:.*").Cast<Match>().Select(m => m.Value).ToArray();
 		Assert.Equal(3, prizes.Distinct().Count());
 		Assert.Equal(3, prizes.Length);
 		Assert.Null(FUIPopupManager.Instance.GetWindowById<FUIWindowBase>(FUIWindowId.EggUI_Open));
