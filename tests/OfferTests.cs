@@ -180,9 +180,7 @@ public class OfferTests
 		// A save that has the seaside, whose run opens with a football pass.
 		ToHome();
 		EndTutorial();
-		Data.GetHome(2).isLock = false;
-		Data.GetUser().selectHomeId = 2;
-		Data.Save(false);
+		TestSteps.ChooseHome(2);
 		Restart();
 
 		// The shot leaves from lane 0: the middle prize of GoalAwardInfoPO 86, award 5 (5 diamonds); no chooser opens.

@@ -25,9 +25,7 @@ public class RunTests
 		}
 		if (home != 1)
 		{
-			UserDataManager.GetInstance().GetHome(home).isLock = false;
-			UserDataManager.GetInstance().GetUser().selectHomeId = home;
-			UserDataManager.GetInstance().Save(false);
+			TestSteps.ChooseHome(home);
 			TestGame.Restart();
 			Until("interface: Home");
 		}

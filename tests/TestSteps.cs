@@ -29,6 +29,14 @@ public static class TestSteps
 		Assert.Equal(FUIInterfaceId.Home, FUIManager.Instance.GetCurInterface());
 	}
 
+	/// <summary>A save that has bought and chosen the home, saved; its next start opens on it.</summary>
+	public static void ChooseHome(int home)
+	{
+		UserDataManager.GetInstance().GetHome(home).isLock = false;
+		UserDataManager.GetInstance().GetUser().selectHomeId = home;
+		UserDataManager.GetInstance().Save(false);
+	}
+
 	/// <summary>The window's first shown button of that name, searched depth first.</summary>
 	public static GButton Button(FUIWindowId window, string name)
 	{
