@@ -79,7 +79,7 @@ public class FUIWindowBase : MonoBehaviour
 
 	/// <summary>
 	/// Runs ReStart and the IN transition once, the first time. After that, OnStart repeats them
-	/// when the window is shown again. The first focus is set after ReStart, which shows the
+	/// when the window is shown again. Each time, the focus is set after ReStart, which shows the
 	/// window's buttons as they are.
 	/// </summary>
 	private void Start()
@@ -109,6 +109,10 @@ public class FUIWindowBase : MonoBehaviour
 		if (_isReStart)
 		{
 			this.ReStart();
+			if (_ctrlData != null)
+			{
+				_ctrlData.SetDefaultFocus();
+			}
 			this.OnAnimationIn();
 		}
 	}

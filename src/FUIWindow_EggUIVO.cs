@@ -899,6 +899,20 @@ public class FUIWindow_EggUIVO : FUIWindowBase
         PressBLogic();
     }
 
+    /// <summary>
+    /// While the mask shows, from the machine's drop until its shake ends, neither Back nor Return
+    /// does anything, as the mask takes a touch.
+    /// </summary>
+    protected override void PressBLogic()
+    {
+        if (!_fui.m_mask.visible) base.PressBLogic();
+    }
+
+    protected override bool IsForceEvent(string containerName, string btnName)
+    {
+        return !_fui.m_mask.visible && base.IsForceEvent(containerName, btnName);
+    }
+
     private void Refuse(FUIEventCallBack callBack)
     {
         SingletonManagerBase<FUIPopupManager>.GetInstance().ClosePopup(this, true);

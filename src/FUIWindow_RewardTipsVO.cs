@@ -105,10 +105,12 @@ public class FUIWindow_RewardTipsVO : FUIWindowBase
 	}
 
     /// <summary>
-    /// Back does what the close button does, the handler included.
+    /// Back does what the close button does, the handler included. The keys stay locked while the
+    /// popup closes, as the default Back has them.
     /// </summary>
     protected override void PressBLogic()
     {
+        LockJoystack();
         OnCloseButtonClick(null);
     }
 

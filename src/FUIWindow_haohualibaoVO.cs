@@ -128,10 +128,12 @@ public class FUIWindow_haohualibaoVO : FUIWindowBase
     }
 
     /// <summary>
-    /// Back does what the close button does, its guard included.
+    /// Back does what the close button does, its guard included. The keys stay locked while the
+    /// popup closes, as the default Back has them.
     /// </summary>
     protected override void PressBLogic()
     {
+        LockJoystack();
         OnCloseButtonClick(null);
     }
 

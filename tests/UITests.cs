@@ -138,6 +138,15 @@ public class RemoteTests
 	}
 
 	[Fact]
+	public void TheEggMachinesDropIgnoresBackAndReturn()
+	{
+		Do("tap Btn_baoxianxiang", "frames 30", "tap Btn_lijidakai1", "frames 5");
+		string shown = Press("Escape") + Press("Return");
+		Assert.Contains("interface: EggUI", Do("frames 60"));
+		Assert.DoesNotContain("OPEN_EGG_FREE", shown);
+	}
+
+	[Fact]
 	public void BackOnTheValuePackOverTheReviveOfferLetsTheCountdownRunOut()
 	{
 		UserDataManager.GetInstance().GetTeach().teachType = (int)TeachId.Finish;

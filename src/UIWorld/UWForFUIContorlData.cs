@@ -56,12 +56,14 @@ namespace UIWorld
 		}
 
 		/// <summary>
-		/// Focuses the focused button of the default container, or of the first one; where btnVisible
-		/// refuses it, the container's next button in the graph's order that it accepts, if one is.
+		/// Focuses the focused button of the current container, else of the default one, or of the
+		/// first one; where btnVisible refuses it, the container's next button in the graph's order
+		/// that it accepts, if one is.
 		/// </summary>
 		public void SetDefaultFocus()
 		{
-			UWForFUIContainer container = _containers.Find(c => c.panel.IsDefault && c.curBtn != null);
+			UWForFUIContainer container = GetContainerByName(curContainerName)
+				?? _containers.Find(c => c.panel.IsDefault && c.curBtn != null);
 			if (container == null)
 			{
 				container = _containers.Find(c => c.curBtn != null);
