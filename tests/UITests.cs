@@ -142,8 +142,8 @@ public class RemoteTests
 	{
 		Do("tap Btn_baoxianxiang", "frames 30", "tap Btn_lijidakai1", "frames 5");
 		string shown = Press("Escape") + Press("Return");
-		Assert.Contains("interface: EggUI", Do("frames 60"));
 		Assert.DoesNotContain("OPEN_EGG_FREE", shown);
+		Assert.Contains("interface: EggUI\npopup EggUI_Open", Do("frames 60"));
 	}
 
 	[Fact]
