@@ -63,11 +63,8 @@ namespace UIWorld
 		public void SetDefaultFocus()
 		{
 			UWForFUIContainer container = GetContainerByName(curContainerName)
-				?? _containers.Find(c => c.panel.IsDefault && c.curBtn != null);
-			if (container == null)
-			{
-				container = _containers.Find(c => c.curBtn != null);
-			}
+				?? _containers.Find(c => c.panel.IsDefault && c.curBtn != null)
+				?? _containers.Find(c => c.curBtn != null);
 			if (container != null)
 			{
 				UWForFUIButton btn = container.curBtn;
