@@ -250,16 +250,14 @@ public class ADManager : SingletonManagerBase<ADManager>
         Debug.Log("返回主界面:" + property_any_go_home.isOpen);
 
         all = JALSAVIO.GetOLIntParameter(AD_CLOSE_HAOHUA_SWITCH);
-        // This looks up ADID.any_go_home, so this switch overwrites the value set just above for
-        // any_go_home, and close_haohua_gift is never set.
-        AdProperty property_close_haohua_gift = GetADProperty(ADID.any_go_home);
+        // This looks up ADID.close_haohua_gift, so this switch sets only the close-gift ad.
+        AdProperty property_close_haohua_gift = GetADProperty(ADID.close_haohua_gift);
         property_close_haohua_gift.isOpen = (all == 1);
         Debug.Log("关闭豪华大礼包:" + property_close_haohua_gift.isOpen);
 
         all = JALSAVIO.GetOLIntParameter(AD_OPEN_EGG_SWITCH);
-        // This also targets any_go_home, so this last switch decides whether the any_go_home ad is
-        // open.
-        AdProperty property_open_egg = GetADProperty(ADID.any_go_home);
+        // This targets free_open_egg, so this last switch decides whether the free-egg ad is open.
+        AdProperty property_open_egg = GetADProperty(ADID.free_open_egg);
         property_open_egg.isOpen = (all == 1);
         Debug.Log("免费开扭蛋:" + property_open_egg.isOpen);
 

@@ -119,6 +119,24 @@ public class OfferTests
 	}
 
 	[Fact]
+	public void EachAdSwitchFromTheServerTurnsOnlyItsOwnAdOnOrOff()
+	{
+		ParameterServer.Set("AD_OPEN_EGG_SWITCH", "0");
+		try
+		{
+			ToHome();
+			EndTutorial();
+			bool? egg = null, gift = null;
+			ADManager.GetInstance().IsAwardADReady(ADManager.ADID.free_open_egg, ready => egg = ready);
+			ADManager.GetInstance().IsAwardADReady(ADManager.ADID.close_haohua_gift, ready => gift = ready);
+			Until(printed => egg.HasValue && gift.HasValue);
+			Assert.False(egg.Value);
+			Assert.True(gift.Value);
+		}
+		finally { ParameterServer.Set("AD_OPEN_EGG_SWITCH", "1"); }
+	}
+
+	[Fact]
 	public void AdOfferedAfterATradeIsRefusedGrantsItsRewardWhenWatched()
 	{
 		ToHome();

@@ -11,6 +11,7 @@ namespace Servers
 		{
 			{ "AD_ALL_SWITCH", "1" }, { "AD_COUNT_OPPO", "20" }, { "AD_GLOBAL_CD_TIME", "0" }, { "AD_HERO_UPGRADE_SWITCH", "1" },
 			{ "AD_HOME_UPGRADE_SWITCH", "1" }, { "AD_DOUBLE_REWARD_SWITCH", "1" }, { "AD_GAME_REVIVE_SWITCH", "1" },
+			{ "AD_CLOSE_HAOHUA_SWITCH", "1" }, { "AD_OPEN_EGG_SWITCH", "1" },
 		};
 
 		public static void Set(string key, string value)
