@@ -193,7 +193,7 @@ public class BXAliyunManager : MonoBehaviour {
                  return;
              }
 
-             if (string.IsNullOrEmpty(rp.result) ||  rp.result.Equals("false"))
+             if (string.IsNullOrEmpty(rp.result) ||  rp.result.Equals("false") || rp.result.Equals("fail"))
              {
                  accessCallback(0, "账号获取失败! 错误码:" + rp.reason);
                  JALSAVIOLogUtil.DebugForceLog("账号获取失败! 错误码:" + rp.reason + " data:" + response.DataAsText);
