@@ -39,7 +39,7 @@ public class BXJoyStickKeyDelay
 
     private static BXJoyStickKeyDelay _instance;
     private Dictionary<int, Dictionary<int, BXKeyDelay>> _playerDelayKey = new Dictionary<int, Dictionary<int, BXKeyDelay>>();
-    private static float DELAY_STEP = 200000000;
+    private static float DELAY_STEP = 2000000;
     private static string[] CHECK_CHANNEL = new[]
     {
         "unity"
