@@ -115,7 +115,7 @@ public class BXJsonUtil
         for (int i = 0; i < strs.Length; i++)
         {
             float value = 0f;
-            float.TryParse(strs[i], out value);
+            float.TryParse(strs[i], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value);
             result[i] = value;
         }
         return result;
@@ -160,7 +160,7 @@ public class BXJsonUtil
         for (int i = 0; i < strs.Length; i++)
         {
             float value = 0f;
-            float.TryParse(strs[i], out value);
+            float.TryParse(strs[i], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, System.Globalization.CultureInfo.InvariantCulture, out value);
             result[i] = value;
         }
         return new Vector3(result[0], result[1], result[2]);
