@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Globalization;
 
 /// <summary>
 /// 字符串相关工具方法集成
@@ -114,8 +115,8 @@ public class BXStringUtil
         for (int i = 0; i < strs.Length; i++)
         {
             float value = 0f;
-            // Parses with the current culture, so the decimal separator follows the device locale.
-            float.TryParse(strs[i], out value);
+            // Parses with the invariant culture, so the decimal separator is always a dot.
+            float.TryParse(strs[i], NumberStyles.Float, CultureInfo.InvariantCulture, out value);
             result[i] = value;
         }
         return result;
