@@ -228,17 +228,33 @@ public class BXjoystickKey
         {
             UpdateAixsDown(KEYCODE_DPAD_LEFT, BXJoyConst.KEY_PAD_LEFT);
         }
+        else
+        {
+            UpdateAixsUp(KEYCODE_DPAD_LEFT, BXJoyConst.KEY_PAD_LEFT);
+        }
         if (axis.x == 1)
         {
             UpdateAixsDown(KEYCODE_DPAD_RIGHT, BXJoyConst.KEY_PAD_RIGHT);
+        }
+        else
+        {
+            UpdateAixsUp(KEYCODE_DPAD_RIGHT, BXJoyConst.KEY_PAD_RIGHT);
         }
         if (axis.y == -1)
         {
             UpdateAixsDown(KEYCODE_DPAD_UP, BXJoyConst.KEY_PAD_UP);
         }
+        else
+        {
+            UpdateAixsUp(KEYCODE_DPAD_UP, BXJoyConst.KEY_PAD_UP);
+        }
         if (axis.y == 1)
         {
             UpdateAixsDown(KEYCODE_DPAD_DOWN, BXJoyConst.KEY_PAD_DOWN);
+        }
+        else
+        {
+            UpdateAixsUp(KEYCODE_DPAD_DOWN, BXJoyConst.KEY_PAD_DOWN);
         }
     }
 
