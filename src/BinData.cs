@@ -137,13 +137,13 @@ public class HomeInfosPO
 		return dic[id] as T;
 	}
 	/// <summary>
-	/// The key is boxed as a long, which never equals an int key in the dictionary, so on these
-	/// int-keyed tables this overload always returns null for a known type.
+	/// The key is narrowed to int before the lookup, because the tables are int-keyed; an id
+	/// outside the int range matches no record and returns null.
 	/// </summary>
 	public T GetPrototypeValue<T>(long id) where T : class
 	{
 		System.Collections.IDictionary dic = GetPrototypeDic<T>();
-		return dic[id] as T;
+		return id < int.MinValue || id > int.MaxValue ? null : dic[(int)id] as T;
 	}
 }
 [ProtoContract]
@@ -208,7 +208,7 @@ public class LevelGroupInfosPO
 	public T GetPrototypeValue<T>(long id) where T : class
 	{
 		System.Collections.IDictionary dic = GetPrototypeDic<T>();
-		return dic[id] as T;
+		return id < int.MinValue || id > int.MaxValue ? null : dic[(int)id] as T;
 	}
 }
 [ProtoContract]
@@ -336,7 +336,7 @@ public class PlayerPO
 	public T GetPrototypeValue<T>(long id) where T : class
 	{
 		System.Collections.IDictionary dic = GetPrototypeDic<T>();
-		return dic[id] as T;
+		return id < int.MinValue || id > int.MaxValue ? null : dic[(int)id] as T;
 	}
 }
 [ProtoContract]
@@ -408,7 +408,7 @@ public class ResPrefabInfoPO
 	public T GetPrototypeValue<T>(long id) where T : class
 	{
 		System.Collections.IDictionary dic = GetPrototypeDic<T>();
-		return dic[id] as T;
+		return id < int.MinValue || id > int.MaxValue ? null : dic[(int)id] as T;
 	}
 }
 [ProtoContract]
@@ -492,7 +492,7 @@ public class TaskInfoPO
 	public T GetPrototypeValue<T>(long id) where T : class
 	{
 		System.Collections.IDictionary dic = GetPrototypeDic<T>();
-		return dic[id] as T;
+		return id < int.MinValue || id > int.MaxValue ? null : dic[(int)id] as T;
 	}
 }
 [ProtoContract]
@@ -628,6 +628,6 @@ public class UIWindowInfoPO
 	public T GetPrototypeValue<T>(long id) where T : class
 	{
 		System.Collections.IDictionary dic = GetPrototypeDic<T>();
-		return dic[id] as T;
+		return id < int.MinValue || id > int.MaxValue ? null : dic[(int)id] as T;
 	}
 }
