@@ -110,6 +110,7 @@ public class CameraController : MonoBehaviour
 		isInTunnel = false;
 		this.isInTunnelSetMovex = false;
 
+		_cameraAnimator.enabled = true;
 		_cameraAnimator.SetBool(ANI_PARAM_TO_GAME, false);
 		_cameraAnimator.Play(ANI_HOME);
 	}
