@@ -465,9 +465,9 @@ public class FUIManager : FUIManagerBase
 
         foreach(FUIInterfaceBase obj in Instance.AllInterface.Values)
         {
-            // Both conditions are needed to skip, so only the current interface when it is Teach
-            // is skipped; others may run UpdateJoystick a second time this frame.
-            if(obj.InterFaceId == curInterfaceId && obj.InterFaceId == FUIInterfaceId.Teach)
+            // The current and Teach interfaces already ran UpdateJoystick this frame, so either
+            // one is skipped.
+            if(obj.InterFaceId == curInterfaceId || obj.InterFaceId == FUIInterfaceId.Teach)
             {
                 continue;
             }
