@@ -159,9 +159,8 @@ public class FUIPopupManager : SingletonManagerBase<FUIPopupManager>
 	}
 
 	/// <summary>
-	/// now=true skips the out transition. Removal is deferred until the transition ends, using the
-	/// index captured at the time of the call. If the stack changes in between, RemoveAt may hit a
-	/// different item.
+	/// now=true skips the out transition. Removal is deferred until the transition ends, and the
+	/// window's index is looked up at that time. A window no longer in the stack is skipped.
 	/// </summary>
 	public void ClosePopup(FUIWindowBase window, bool now = false)
 	{
@@ -172,18 +171,22 @@ public class FUIPopupManager : SingletonManagerBase<FUIPopupManager>
 				FUIWindowBase win = _popupStack[i];
 				if (win == window)
 				{
-					int stackIndex = i;
 					this.OutPopAction(win, () =>
 					{
-						this.DisposePopupWindow(stackIndex, win);
+						this.DisposePopupWindow(win);
 					}, now);
 					break;
 				}
 			}
 		}
 	}
-	private void DisposePopupWindow(int stackIndex, FUIWindowBase window)
+	private void DisposePopupWindow(FUIWindowBase window)
 	{
+		int stackIndex = _popupStack.IndexOf(window);
+		if (stackIndex < 0)
+		{
+			return;
+		}
 		_popupStack.RemoveAt(stackIndex);
 		window.DisposeWindow();
 		this.SyncSortingOrder();
