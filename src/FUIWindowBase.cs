@@ -291,12 +291,13 @@ public class FUIWindowBase : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Same flow as EventBtn, but for the currently focused button. It passes the button name
-	/// itself as the event name, not the button's eventName.
+	/// Same flow as EventBtn, but for the currently focused button. It passes the button's
+	/// configured eventName as the event name.
 	/// </summary>
 	protected virtual void FocusEvent()
 	{
-		string e = _ctrlData.GetCutBtnName(_ctrlData.curContainerName);
+		UWForFUIContainer container = _ctrlData.GetContainerByName(_ctrlData.curContainerName);
+		string e = container.GetBtnByName(_ctrlData.GetCutBtnName(_ctrlData.curContainerName)).eventName;
 		if (IsForceEvent(_ctrlData.curContainerName, _ctrlData.GetCutBtnName(_ctrlData.curContainerName)))
 		{
 			GObject fuiObj = GetFocusObject(_ctrlData.curContainerName,_ctrlData.GetCutBtnName(_ctrlData.curContainerName));
