@@ -212,8 +212,8 @@ public class FUIWindow_EggUI_OpenVO : FUIWindowBase
     private void AddRandomItem(int awardId,List<int> list, List<float> listp)
     {
         Debug.Log("AddRandom=>awardId:"+awardId);
-        // Stops at three prizes. Otherwise it draws again and recurses, skipping duplicate value1
-        // and stopping on an id with no prototype.
+        // Stops at three prizes. Otherwise it draws again and recurses while a new value1 can still
+        // be drawn, skipping duplicate value1 and stopping on an id with no prototype.
         if (AwardIdList.Count >= 3)
         {            
             for (int i = 0; i < AwardIdList.Count; i++)
@@ -232,7 +232,24 @@ public class FUIWindow_EggUI_OpenVO : FUIWindowBase
         {
             AwardIdList.Add(inf);
         }
-        AddRandomItem(RandomItem(list,listp),list,listp);      
+        if (CanAddMore(list, listp))
+        {
+            AddRandomItem(RandomItem(list,listp),list,listp);
+        }
+    }
+
+    private bool CanAddMore(List<int> list, List<float> listp)
+    {
+        for (int i = 0; i < list.Count && i < listp.Count; i++)
+        {
+            if (listp[i] <= 0) continue;
+            AwardInfoPO p = SingletonManagerBase<PropertyManager>.GetInstance().GetPrototypeValue<AwardInfoPO>(list[i]);
+            if (p == null || !AwardIdList.Exists(o => o.value1 == p.value1))
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>
