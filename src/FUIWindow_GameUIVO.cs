@@ -141,8 +141,8 @@ public class FUIWindow_GameUIVO : FUIWindowBase
     //创建道具池子
     void CreatepPropUIPool()
     {
-        // The popup pool holds exactly 3 items. AddCurrencyPropEvent dequeues without a check, so
-        // more than 3 popups waiting at once would empty the queue and throw.
+        // The popup pool starts with 3 items. AddCurrencyPropEvent creates another when the queue
+        // is empty.
         for (int i = 0; i < 3; i++)
         {
             UI_AddCurrencyPropEvent data = UI_AddCurrencyPropEvent.CreateInstance();
@@ -408,9 +408,13 @@ public class FUIWindow_GameUIVO : FUIWindowBase
     //清空buffer图标
     private void ClearBufferIcon()
     {
-        // Passing true disposes these children, so icons still listed in buffers are not returned
-        // to _shuxingPool.
-        _fui.m_List.RemoveChildren(0,-1, true);
+        // The children are only detached, and the icons listed in buffers go back to _shuxingPool.
+        _fui.m_List.RemoveChildren(0,-1, false);
+        foreach (var item in buffers)
+        {
+            _shuxingPool.Enqueue(item);
+        }
+        buffers.Clear();
     }
 
     //移除buffer图标
@@ -755,7 +759,7 @@ public class FUIWindow_GameUIVO : FUIWindowBase
     void AddCurrencyPropEvent(Notification notif)
     {
         AddCurrencyPropEventData data = (AddCurrencyPropEventData)notif.Object;
-        UI_AddCurrencyPropEvent prop = propUIPool.Dequeue();
+        UI_AddCurrencyPropEvent prop = propUIPool.Count > 0 ? propUIPool.Dequeue() : UI_AddCurrencyPropEvent.CreateInstance();
         prop.Init(data);
         _fui.AddChild(prop);
         propEvent.Add(prop);
