@@ -80,7 +80,7 @@ public class FUIWindow_HelpMeUIVO : FUIWindowBase
             if (isPause) { yield return 0; continue; }
             _fui.m_com.m_jindutiao.value = timeCount / toResultTime * 100;
             timeCount -= Time.deltaTime;
-            yield return new WaitForSeconds(Time.deltaTime);
+            yield return null;
             if (timeCount < 0) break;
         }
         PressBLogic();
