@@ -50,6 +50,7 @@ public class FUIWindow_RewardTipsVO : FUIWindowBase
 	public void Initialize(List<int> awardIds, string desc = "", System.Action handler = null)
 	{
 		_fui.m_com.m_List_daoju.RemoveChildren();
+		this.handler = handler;
 		for (int i = 0; i < awardIds.Count; i++)
 		{
 			int awardId = awardIds[i];
@@ -62,10 +63,6 @@ public class FUIWindow_RewardTipsVO : FUIWindowBase
 			item.m_icon.icon = UIPackage.GetItemURL(info.btnIconName[0], info.btnIconName[1]);
 			item.m_Text_shu.text = "x " + award.value2;
 			_fui.m_com.m_List_daoju.AddChild(item);
-
-			// handler is set only inside the loop, so an empty list or one with no currency awards
-			// keeps the previous handler.
-			this.handler = handler;
 		}
 
 		if (desc != string.Empty)
@@ -77,6 +74,7 @@ public class FUIWindow_RewardTipsVO : FUIWindowBase
 	public void Initialize(Dictionary<int, int> dic, string desc = "", System.Action handler = null)
 	{
 		_fui.m_com.m_List_daoju.RemoveChildren();
+		this.handler = handler;
 		foreach (var pair in dic)
 		{
 			CurrencyInfoPO info = PropertyManager.Instance.GetPrototypeValue<CurrencyInfoPO>(pair.Key);
@@ -84,8 +82,6 @@ public class FUIWindow_RewardTipsVO : FUIWindowBase
 			item.m_icon.icon = UIPackage.GetItemURL(info.btnIconName[0], info.btnIconName[1]);
 			item.m_Text_shu.text = "x " + pair.Value;
 			_fui.m_com.m_List_daoju.AddChild(item);
-			
-			this.handler = handler;
 		}
 		if (desc != string.Empty)
 			_fui.m_com.m_desc.text = desc;
