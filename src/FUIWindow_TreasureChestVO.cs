@@ -166,6 +166,7 @@ public class FUIWindow_TreasureChestVO : FUIWindowBase
                 }
             }
             this._fui.m_Btn_BuyJingui.visible = false;
+            this._fui.m_List_xiaobaoxiang.visible = true;
         }
         SBox myBox = SingletonManagerBase<UserDataManager>.GetInstance().GetBox();
         if (myBox == null)
