@@ -78,6 +78,7 @@ public class FUIWindow_TreasureChest_dakaiVO : FUIWindowBase
         }
         else
         {
+            this.aIndex++;
             this.PlayNow();
         }
     }
@@ -95,18 +96,12 @@ public class FUIWindow_TreasureChest_dakaiVO : FUIWindowBase
     }
 
     /// <summary>
-    /// The index stops on the last award, so further calls show that award again rather than run
-    /// past the list.
+    /// Shows the award at the current index; Continue moves the index on before calling this.
     /// </summary>
     private void PlayNow()
     {
         this._fui.t_Open.Play();
         this.ShowIcon();
-        if (this.aIndex == this.m_AwardIdList.Count - 1)
-        {
-            return;
-        }
-        this.aIndex++;
     }
 
     /// <summary>
