@@ -144,7 +144,10 @@ public class GameSocketClient : SingletonManagerBase<GameSocketClient>
             iMsgId = errorResp.pbID;
         }
 
-        requestMessageContainer.TryGetValue(Mathf.Abs(iMsgId), out requestMessage);
+        lock (requestMessageContainer)
+        {
+            requestMessageContainer.TryGetValue(Mathf.Abs(iMsgId), out requestMessage);
+        }
 
         handler.MessageReceived(requestMessage,baseMsg.data);
 
@@ -177,13 +180,16 @@ public class GameSocketClient : SingletonManagerBase<GameSocketClient>
             return;
 
         //记录发送消息
-        if (requestMessageContainer.ContainsKey(intMsgId))
+        lock (requestMessageContainer)
         {
-            requestMessageContainer[intMsgId] = message;
-        }
-        else
-        {
-            requestMessageContainer.Add(intMsgId, message);
+            if (requestMessageContainer.ContainsKey(intMsgId))
+            {
+                requestMessageContainer[intMsgId] = message;
+            }
+            else
+            {
+                requestMessageContainer.Add(intMsgId, message);
+            }
         }
 
         bool isprintlog = true;
@@ -265,6 +271,8 @@ public class GameSocketClient : SingletonManagerBase<GameSocketClient>
 
 	public void StartSendHeartMsg()
 	{
+		if (heartMsgThread != null)
+			heartMsgThread.Abort();
 		heartMsgThread = new Thread(OnUpdateSendHeartMsg);
 		heartMsgThread.Start();
 	}
@@ -272,7 +280,7 @@ public class GameSocketClient : SingletonManagerBase<GameSocketClient>
 	private	void OnUpdateSendHeartMsg()
 	{
 		// The loop never ends by itself. It sends heartbeat 101 about once a second until the
-		// thread is aborted in ConnectError, OnDestroy or OnApplicationQuit.
+		// thread is aborted in StartSendHeartMsg, ConnectError, OnDestroy or OnApplicationQuit.
 		while (true) 
         {
 			Thread.Sleep(1000);//1s发送一次心跳
