@@ -109,7 +109,7 @@ public class JALSAVIOAccountManager : MonoBehaviour
 	public void Register(OnJALSAVIOAccountDelegate callback, string userName, string password, string repassword, string version= "1.0.0") 
 	{
 		if (_state != JALSAVIOState.normal) {
-			UserProcessedCallback ("注册中，请等待!");
+			callback.Invoke(66, "注册中，请等待!", null);
 			return;
 		}
 		_state = JALSAVIOState.Register;
@@ -127,7 +127,7 @@ public class JALSAVIOAccountManager : MonoBehaviour
 	public void Login(OnJALSAVIOAccountDelegate callback, string userName, string password) 
 	{
 		if (_state != JALSAVIOState.normal) {
-			UserProcessedCallback ("登录中，请等待!");
+			callback.Invoke(66, "登录中，请等待!", null);
 			return;
 		}
 		_state = JALSAVIOState.login;
