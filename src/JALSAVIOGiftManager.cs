@@ -67,7 +67,7 @@ public class JALSAVIOGiftManager : MonoBehaviour
     {
         if (_state != JALSAVIOState.normal)
         {
-            GiftProcessed("正在查询~");
+            callback(RESPONSE_CODE_PROCESSING, "正在查询~", null);
             return;
         }
         _callback = callback;
