@@ -121,7 +121,7 @@ public class LoaderManager : LoaderManagerBase<LoaderManager>
     /// </summary>
     /// <param name="fid"></param>
     /// <returns></returns>
-    public IEnumerable FirstLoaderStart(FUIInterfaceId fid)
+    public IEnumerator FirstLoaderStart(FUIInterfaceId fid)
     {
         yield return StartCoroutine(LoadStart((int)fid));
     }
