@@ -60,8 +60,16 @@ public class MtaU3DTest : MonoBehaviour {
 
         //9 自定义日志， 
         int a = 0;
-        int b = 3 / a;
-        string str = "b=" + b;
+        string str;
+        try
+        {
+            int b = 3 / a;
+            str = "b=" + b;
+        }
+        catch (System.DivideByZeroException e)
+        {
+            str = e.Message;
+        }
         MtaService.printLog(MtaService.MTAStatLogLevel.DEBUG, "mta", str);
 
         //10统计页面

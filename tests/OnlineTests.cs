@@ -140,9 +140,10 @@ public class OnlineTests
 		Assert.Contains("log: Umeng.Event(menu_operation, {id=5, name=Btn_shezhi})", Do("tap Btn_shezhi"));
 		new GameObject("MtaU3DTest").AddComponent<MtaU3DTest>();
 		string mta = Do("frames 1");
-		// The example reports a crash, then makes one on purpose (3 / 0), which Unity logs.
+		// The example reports a crash, logs what 3 / 0 gives, and goes on to its page and event reports.
 		Assert.Contains("log: MtaService.ReportCrash(ReportCrash, ReportCrash stacks)", mta);
-		Assert.Contains("DivideByZeroException", mta);
+		Assert.Contains("log: MtaService.printLog(DEBUG, mta, ", mta);
+		Assert.Contains("log: MtaService.TrackBeginPage(page1)", mta);
 	}
 
 	[Fact]
