@@ -292,7 +292,11 @@ public class OnlineTests
 			Do("frames 30");
 			Assert.Empty(errors);
 			Assert.True(effect.GetComponent<ParticleSystem>().isPlaying);
-			Assert.InRange(mesh.sharedMaterial.GetColor("_Color").a, 0.01f, 0.99f);
+			// The fade is drawn over this renderer alone; the material that others share stays opaque.
+			MaterialPropertyBlock block = new MaterialPropertyBlock();
+			mesh.GetPropertyBlock(block);
+			Assert.InRange(block.GetColor("_Color").a, 0.01f, 0.99f);
+			Assert.Equal(1f, mesh.sharedMaterial.GetColor("_Color").a);
 			Assert.Equal(5f * Mathf.Sin(Time.time), mover.transform.position.y, 3);
 			Assert.InRange(sky.transform.position.z - PlayerManager.GetInstance().GetGamePlayerPosZ(), 245f, 256f);
 		}

@@ -1,9 +1,12 @@
-// Stand-in for UnityEngine.Renderer: holds its enabled flag and material; draws nothing.
+// Stand-in for UnityEngine.Renderer: holds its enabled flag, material and property block; draws nothing.
+using System.Collections.Generic;
+
 namespace UnityEngine
 {
 	public class Renderer : Component
 	{
 		Material shared, own;
+		Dictionary<string, Color> blockColors = new Dictionary<string, Color>();
 
 		public bool enabled { get; set; } = true;
 
@@ -19,5 +22,8 @@ namespace UnityEngine
 			get { return own ?? (own = shared = new Material(sharedMaterial) { name = sharedMaterial.name + " (Instance)" }); }
 			set { own = shared = value; }
 		}
+
+		public void GetPropertyBlock(MaterialPropertyBlock properties) { properties.colors = new Dictionary<string, Color>(blockColors); }
+		public void SetPropertyBlock(MaterialPropertyBlock properties) { blockColors = new Dictionary<string, Color>(properties.colors); }
 	}
 }
