@@ -182,6 +182,7 @@ public class ResourceManager : MonoBehaviour {
 	#region 下载整包资源
 	
 	private IEnumerator doDownLoadFiles(){
+		_downloadPath = DownloadManager.Instance.DownloadRootUrl;
 		yield return StartCoroutine(loadVesrionFileFromServer());
 		if(this.chekNeedUpdateFiles()){	
 			NotificationCenter.DefaultCenter().PostNotification(NOTIFY_DOWNLOAD_RESOURCE, VerCheckState.downFile);		
@@ -189,7 +190,9 @@ public class ResourceManager : MonoBehaviour {
 			//一次加载一份
 			yield return StartCoroutine(beginDownLoadFiles());
 			//保存版本文件
-			SaveVersionFile();
+			if(allFilesDownloaded){
+				SaveVersionFile();
+			}
 		}
 	}
 	private IEnumerator beginDownLoadFiles(){
@@ -238,6 +241,7 @@ public class ResourceManager : MonoBehaviour {
 			
 			www.Dispose();
 		}
+		allFilesDownloaded = updateCount == 0;
 	}
 	#endregion
 	#region 多线程下载
@@ -326,6 +330,7 @@ public class ResourceManager : MonoBehaviour {
 
 	private string _serverVer;
 	private string _downloadPath;
+	private bool allFilesDownloaded;
     /// <summary>
     /// 检查并生成需要更新文件名字的集合
     /// </summary>
