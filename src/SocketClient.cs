@@ -79,6 +79,10 @@ public class SocketClient
          
             //异步调用（非阻塞）  
             bool willRaiseEvent = socket.ConnectAsync(connectArgs);
+            if (!willRaiseEvent)
+            {
+                connectCallback(socket, connectArgs);
+            }
          
             // Blocks the caller until connectCallback signals or connectRequestTimeOut (5000 ms)
             // passes.
@@ -176,7 +180,7 @@ public class SocketClient
 
             int size = client.EndReceive(iar, out sockErr);
 
-            if (sockErr != SocketError.Success)
+            if (sockErr != SocketError.Success || size == 0)
             {
                 if (CloseHandler != null)
                 {
@@ -193,6 +197,11 @@ public class SocketClient
         catch (SocketException ex)
         {
             //socketError
+            DebugLogError(ex.Message);
+            if (CloseHandler != null)
+            {
+                CloseHandler(this, new EventArgs());
+            }
         }
         catch (InvalidDataException ex)
         {
@@ -381,7 +390,14 @@ public class SocketClient
         // Runs on an I/O thread; a failed send is reported as ConnectError.
         byte[] data = iar.AsyncState as byte[];
         SocketError err;
-        socket.EndSend(iar, out err);
+        try
+        {
+            socket.EndSend(iar, out err);
+        }
+        catch (Exception)
+        {
+            return;
+        }
 
         if (err != SocketError.Success)
         {
