@@ -238,6 +238,8 @@ public class TaskManager : SingletonManagerBase<TaskManager>
                 if (_curTask.stask.taskPlan[i] >= _curTask.stask.taskMaxPlan[i])
                 {
                     CheckCurTaskFinish();
+                    if (_curTask.stask.taskState == 2)
+                        return;
                 }
             }
         }
