@@ -51,8 +51,10 @@ namespace @global
 
 		private void OnDispose()
 		{
-			wrapper.wrapTarget = null;
-			eBase.DestoryThis();
+			if (wrapper != null)
+				wrapper.wrapTarget = null;
+			if (eBase != null)
+				eBase.DestoryThis();
 			eBase = null;
 		}
 
