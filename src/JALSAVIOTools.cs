@@ -79,7 +79,7 @@ public class JALSAVIOTools
 	{
 		if (dic != null && dic.ContainsKey(key))
 		{
-			return float.Parse(dic[key]);
+			return float.Parse(dic[key], System.Globalization.CultureInfo.InvariantCulture);
 		}
 
 		return 0;
