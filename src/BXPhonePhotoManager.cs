@@ -87,7 +87,7 @@ public class BXPhonePhotoManager : MonoBehaviour
         // 处理中
         if (_state == JALSAVIOState.run)
         {
-            ProcessedCallback("正在保存");
+            callback(66, "正在保存");
             return;
         }
 
@@ -103,7 +103,7 @@ public class BXPhonePhotoManager : MonoBehaviour
         // 处理中
         if (_state == JALSAVIOState.run)
         {
-            ProcessedCallback("正在保存");
+            callback(66, "正在保存");
             return;
         }
 

@@ -152,7 +152,7 @@ public class JALSAVIOUserManager : MonoBehaviour
     {
         if (_state != JALSAVIOState.normal)
         {
-            UserProcessedCallback("登录中，请等待!");
+            callback(66, "登录中，请等待!", null);
             return;
         }
         _state = JALSAVIOState.login;
