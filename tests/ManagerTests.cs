@@ -48,7 +48,7 @@ public class ManagerTests
 	public void BufferRunsOutOverRunFramesAndAddingItAgainRestartsIt()
 	{
 		TestSteps.ToHome();
-		// The last step of HomeManager.PlayerHomeToRun, which nothing in src starts yet (issue 11).
+		// The last step of HomeManager.PlayerHomeToRun, without the walk from the home.
 		GameManager.Instance.SetState(GameState.Run);
 		TestGame.Frames(1, 1f / 30);
 		BufferManager buffers = BufferManager.Instance;

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Issue 12: eggs, heroes, home upgrades and daily tasks, driven as the host drives them.</summary>
+/// <summary>Eggs, heroes, home upgrades and daily tasks, driven as the host drives them.</summary>
 [Collection("Engine")]
 public class ProgressionTests
 {
