@@ -336,7 +336,8 @@ public class EnemyController : DynamicScriptBase
         TerrainObject obj = childs[aiPathIndex];
         AIAction(obj);
         numberLaneNew = GetTargetLaneNew(obj);
-        // Lane x is lane * 8, so -1, 0 and 1 give -8, 0 and 8.
+        // The target x is lane * 8, and _curPos is taken off twice (here and on the next line), so the
+        // enemy settles at half of it: the lane centres -4, 0 and 4, as the runner's MoveTo does.
         Vector3 targetLaneNewPos = new Vector3(numberLaneNew * 2 * moveLeftRight, _curPos.y, Global.GetConstants().rangeRunObj * 2) - _curPos;
 
         Vector3 newPos = targetLaneNewPos - _curPos;
