@@ -75,11 +75,6 @@ public class BXPhonePhotoManager : MonoBehaviour
         _state = JALSAVIOState.normal;
     }
 
-    private void ProcessedCallback(string desc)
-    {
-        _tempPhoto.callback(66, desc);
-    }
-
     //--------------------------------------------------------------public method
 
     public void SavePhonePhoto(OnJALSAVIODelegate callback, int width, int height, string saveName)

@@ -67,12 +67,6 @@ public class JALSAVIOAccountManager : MonoBehaviour
 #endregion
 
 #region 打开注册选择
-	private void UserProcessedCallback(string desc)
-	{
-		_delegate.Invoke(66, desc, null);
-		_state = JALSAVIOState.normal;
-	}
-
 	void UserErrorCallBack(string desc) {
 		_delegate.Invoke(0, desc, null);
 		_state = JALSAVIOState.normal;

@@ -43,11 +43,6 @@ public class JALSAVIOGiftManager : MonoBehaviour
         GiftCallBack(RESPONSE_CODE_FAIL, desc);
     }
 
-    private void GiftProcessed(string desc)
-    {
-        GiftCallBack(RESPONSE_CODE_PROCESSING, desc);
-    }
-
     private void GiftSuccessCallback(string desc, List<JALSAVIOCodeGift> awards)
     {
         GiftCallBack(RESPONSE_CODE_SUCCESS, desc, awards);

@@ -138,11 +138,6 @@ public class JALSAVIOUserManager : MonoBehaviour
         _state = JALSAVIOState.normal;
     }
 
-    private void UserProcessedCallback(string desc)
-    {
-        _temp.callback(66, desc, null);
-    }
-
 	/// <summary>
 	/// 登录
 	/// </summary>
