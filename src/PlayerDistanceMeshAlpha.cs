@@ -17,7 +17,7 @@ public class PlayerDistanceMeshAlpha : DynamicScriptBase
     }
 
     private Color color = new Color(1, 1, 1, 1);
-    private MaterialPropertyBlock propertyBlock;
+    private MaterialPropertyBlock propertyBlock = new MaterialPropertyBlock();
 
     /// <summary>
     /// Resets alpha so that a re-enabled object starts fully opaque.
@@ -48,10 +48,6 @@ public class PlayerDistanceMeshAlpha : DynamicScriptBase
             // For example, 50 units past gives 0.5.
             float offset = (_thisTransform.position.z - taget) / 100f;
             float a = Mathf.Clamp01(offset);
-            if (propertyBlock == null)
-            {
-                propertyBlock = new MaterialPropertyBlock();
-            }
             for (int i = 0; i < showMeshRenderers.Length; i++)
             {
                 var meshRenderer = showMeshRenderers[i];
