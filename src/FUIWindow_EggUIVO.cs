@@ -496,8 +496,8 @@ public class FUIWindow_EggUIVO : FUIWindowBase
         }
         else
         {
-            // The ad callback may fire after this method returns. Only type 1 opens the egg, and
-            // any other result leaves EggGuard set until the window restarts.
+            // The ad callback may fire after this method returns. Only type 1 opens the egg; any
+            // other result clears EggGuard, so the machine can be used again.
             SingletonManagerBase<ADManager>.GetInstance().PlayAwardVideo(ADManager.ADID.free_open_egg, (int type, string desc) =>
             {
                 if (type == 1)
@@ -505,6 +505,10 @@ public class FUIWindow_EggUIVO : FUIWindowBase
                     SubBox();
                     _fui.m_com_down_panel.m_Btn_mianfei.visible = false;
                     OnEggMoveCompleted();
+                }
+                else
+                {
+                    EggGuard = false;
                 }
 
             }

@@ -137,6 +137,22 @@ public class OfferTests
 	}
 
 	[Fact]
+	public void FreeEggAdThatIsNotWatchedLeavesTheEggMachineOpenable()
+	{
+		ToHome();
+		EndTutorial();
+		Data.AddBoxCurrency(Currency.Egg_green);
+		Assert.Contains("[Btn_mianfei]", Do("tap Btn_baoxianxiang", "frames 30"));
+		// An ad watched elsewhere puts the free-egg ad in its cooldown, so the button's ad is not played.
+		bool watched = false;
+		ADManager.GetInstance().PlayAwardVideo(ADManager.ADID.free_open_egg, (type, desc) => watched = type == 1);
+		Until(printed => watched);
+		Do("tap Btn_mianfei", "frames 5");
+		Assert.Single(Data.GetEggList());
+		Assert.Contains("popup EggUI_Open", Do("tap Btn_lijidakai1", "frames 60"));
+	}
+
+	[Fact]
 	public void AdOfferedAfterATradeIsRefusedGrantsItsRewardWhenWatched()
 	{
 		ToHome();
