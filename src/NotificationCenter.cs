@@ -32,9 +32,9 @@ public class NotificationCenter{
 		NotificationHandler tmpHandler = null;
 		if(!handlers.TryGetValue(name, out tmpHandler)){
 			handlers[name] = handler;
+			// 同时保存消息订阅类
+			addNotificationHandler(name, handler); 
 		}
-		// 同时保存消息订阅类
-		addNotificationHandler(name, handler); 
 	}
 	
 	//add handler

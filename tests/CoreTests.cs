@@ -13,6 +13,8 @@ public class NotificationCenterTests
 		center.AddObserver(a, n => got.Add("a:" + n.name + ":" + n.Object + ":" + n["k"]), "ping");
 		center.AddObserver(a, n => got.Add("a:" + n.name), "pong");
 		center.AddObserver(b, n => got.Add("b:" + n.name), "ping");
+		// An observer holds one handler a name: a second one for the same name is not added.
+		center.AddObserver(a, n => got.Add("a again"), "ping");
 
 		center.PostNotification("ping", 7, new Dictionary<string, object> { { "k", "v" } });
 		Assert.Equal(new[] { "a:ping:7:v", "b:ping" }, got);
