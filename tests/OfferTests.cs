@@ -302,6 +302,11 @@ public class OfferTests
 		Do("seed 1", "tap Btn_you", "frames 40", "tap Btn_left", "frames 60", "tap zhu", "frames 30", "tap Btn_mianfei", "frames 60");
 		Assert.Equal(5, hero.planeLv);
 		for (int i = 0; i < 6; i++)
-			Assert.DoesNotContain("纸飞机\n  [Btn_mianfei]", Do("tap Btn_guanbi", "frames 30", "tap zhu", "frames 30"));
+		{
+			// The top level's row has no price to look up: it refreshes without an exception.
+			string heroes = Do("tap Btn_guanbi", "frames 30", "tap zhu", "frames 30");
+			Assert.DoesNotContain("纸飞机\n  [Btn_mianfei]", heroes);
+			Assert.DoesNotContain("Exception", heroes);
+		}
 	}
 }

@@ -151,7 +151,10 @@ namespace game
             long currency = SingletonManagerBase<UserDataManager>.GetInstance().GetCurrency((Currency) consume.value1);
             this.m_Text_yongyoushuliang.text = "你有" + currency;
         }
-        this.SetupUpgradeButtonColor(player.isLock);
+        if (!flag)
+        {
+            this.SetupUpgradeButtonColor(player.isLock);
+        }
     }
 
     /// <summary>
