@@ -55,15 +55,17 @@ public class FUIWindow_haohualibaoVO : FUIWindowBase
                 if (playerId == lib[i].playerId)
                 {
                     info = lib[i];
-                    // The chosen gift moves to the front; if no gift matches, null is inserted at
-                    // index 0 and passed to the first cell.
+                    // The chosen gift moves to the front; if no gift matches, the order stays.
                     lib.RemoveAt(i);
                     break;
                 }
             }
             // Assumes the list already has at least as many children as gifts, as created by
             // Initialize.
-            lib.Insert(0, info);
+            if (info != null)
+            {
+                lib.Insert(0, info);
+            }
         }
         for (int i = 0; i < lib.Count; i++)
         {

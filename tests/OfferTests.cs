@@ -119,6 +119,17 @@ public class OfferTests
 	}
 
 	[Fact]
+	public void HeroGiftPacksAskedForAHeroWithoutAPackShowEveryPack()
+	{
+		ToHome();
+		FUIWindow_haohualibaoVO packs = FUIPopupManager.GetInstance().ShowPopup(FUIWindowId.haohualibao) as FUIWindow_haohualibaoVO;
+		// The first hero is owned from the start: no pack sells it.
+		packs.SetupVisible(PlayerManager.GetInstance().AllPlayerInf[0].id);
+		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(Do("frames 5"), @"\[Btn_dakai\]").Count);
+		Assert.DoesNotContain(null, PlayerGiftManager.GetInstance().GetGifts());
+	}
+
+	[Fact]
 	public void EachAdSwitchFromTheServerTurnsOnlyItsOwnAdOnOrOff()
 	{
 		ParameterServer.Set("AD_OPEN_EGG_SWITCH", "0");
