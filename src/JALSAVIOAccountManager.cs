@@ -82,7 +82,6 @@ public class JALSAVIOAccountManager : MonoBehaviour
 		_userCacheInf = new JALSAVIOAccountCacheInfo ();
 		_userCacheInf.uid = uid;
 		_userCacheInf.userName = userName;
-		_userCacheInf.password = password;
 		SaveCacheInf ();
 
 		BXUserInfo userInf = new BXUserInfo ();

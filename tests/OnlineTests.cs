@@ -225,6 +225,9 @@ public class OnlineTests
 		Assert.Matches(@"^1\d+$", users[0]);
 		Assert.StartsWith("0登录失败!用户名或密码错误", users[1]);
 		Assert.Equal(users[0], users[2]);
+		// The signed-in account is kept on the device without its password.
+		Assert.Contains(name, PlayerPrefs.GetString("quatatorAccountCacheKey"));
+		Assert.DoesNotContain("pw1", PlayerPrefs.GetString("quatatorAccountCacheKey"));
 	}
 
 	[Fact]
