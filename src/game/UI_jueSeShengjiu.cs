@@ -150,9 +150,6 @@ namespace game
             // consume.value1 is read as the Currency the cost is paid in.
             long currency = SingletonManagerBase<UserDataManager>.GetInstance().GetCurrency((Currency) consume.value1);
             this.m_Text_yongyoushuliang.text = "你有" + currency;
-        }
-        if (!flag)
-        {
             this.SetupUpgradeButtonColor(player.isLock);
         }
     }
